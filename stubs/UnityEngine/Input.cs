@@ -1,0 +1,111 @@
+// Stand-in for the Unity engine: Input (mouse, keys, touches, gyro, compass), fed by the host through Engine.
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public enum KeyCode {
+		A = 97,
+		D = 100,
+		S = 115,
+		W = 119,
+		Z = 122,
+	}
+
+	public struct Touch {
+		internal Vector2 touch_position;
+
+		public Vector2 position { get { return touch_position; } }
+	}
+
+	public class Gyroscope {
+		internal Vector3 acceleration, down = new Vector3(0, 0, 0);
+
+		public bool enabled { get; set; }
+		public Vector3 userAcceleration { get { return acceleration; } }
+		public Vector3 gravity { get { return down; } }
+	}
+
+	public class Compass {
+		internal float heading;
+
+		public bool enabled { get; set; }
+		public float magneticHeading { get { return heading; } }
+	}
+
+	public static class Input {
+		// Host events: 0 move, 1 press, 2 release. At most one press or release a frame, so a click spans two frames.
+		static readonly Queue<float[]> events = new Queue<float[]>();
+		static Vector3 mouse;
+		static bool held, down, up;
+		internal static Vector3 press_position;
+		internal static readonly HashSet<KeyCode> keys_down = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> frame_keys = new HashSet<KeyCode>();
+		internal static Touch[] touch_list = new Touch[0];
+		static Gyroscope gyro_device = new Gyroscope();
+		static Compass compass_device = new Compass();
+
+		public static Vector3 mousePosition { get { return mouse; } }
+
+		public static bool GetMouseButton(int button){
+			return button == 0 && held;
+		}
+
+		public static bool GetMouseButtonDown(int button){
+			return button == 0 && down;
+		}
+
+		public static bool GetMouseButtonUp(int button){
+			return button == 0 && up;
+		}
+
+		public static bool GetKey(KeyCode key){
+			return frame_keys.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key){
+			return frame_keys.Contains(key);
+		}
+
+		public static Touch[] touches { get { return (Touch[])touch_list.Clone(); } }
+		public static int touchCount { get { return touch_list.Length; } }
+		public static Gyroscope gyro { get { return gyro_device; } }
+		public static Compass compass { get { return compass_device; } }
+
+		internal static void Queue(int kind, float x, float y){
+			events.Enqueue(new float[] { kind, x, y });
+		}
+
+		internal static void NextFrame(){
+			down = up = false;
+			frame_keys.Clear();
+			frame_keys.UnionWith(keys_down);
+			keys_down.Clear();
+			while (events.Count > 0 && !down && !up) {
+				float[] e = events.Dequeue();
+				if (e[0] == 2) {
+					up = held;
+					held = false;
+					continue;
+				}
+				mouse = new Vector3(e[1], e[2], 0);
+				if (e[0] == 1 && !held) {
+					held = down = true;
+					press_position = mouse;
+				}
+			}
+		}
+
+		/// <summary>Whether a press or release still waits for its frame.</summary>
+		internal static bool Pending { get { return events.Count > 0; } }
+
+		internal static void Reset(){
+			events.Clear();
+			mouse = press_position = Vector3.zero;
+			held = down = up = false;
+			keys_down.Clear();
+			frame_keys.Clear();
+			touch_list = new Touch[0];
+			gyro_device = new Gyroscope();
+			compass_device = new Compass();
+		}
+	}
+}
