@@ -129,6 +129,30 @@ namespace UnityEngine {
 			Input.keys_down.Add(key);
 		}
 
+		/// <summary>The fingers on the screen for the coming frames (screen pixels), one array a frame; the last stays.</summary>
+		public static void Touches(IEnumerable<Vector2[]> frames){
+			foreach (Vector2[] fingers in frames) {
+				Input.QueueTouches(fingers);
+			}
+		}
+
+		/// <summary>The device's user acceleration for the coming frames, one reading a frame; zero once they run out.</summary>
+		public static void Accelerate(IEnumerable<Vector3> frames){
+			foreach (Vector3 reading in frames) {
+				Input.QueueAcceleration(reading);
+			}
+		}
+
+		/// <summary>Gravity in the device's axes, as Input.gyro.gravity reads it.</summary>
+		public static void Gravity(Vector3 gravity){
+			Input.gyro.down = gravity;
+		}
+
+		/// <summary>The compass heading in degrees, as Input.compass.magneticHeading reads it.</summary>
+		public static void Heading(float degrees){
+			Input.compass.heading = degrees;
+		}
+
 		/// <summary>The GUI draws of the last frame, one line each.</summary>
 		public static List<string> Draws(){
 			return GUI.last_draws;

@@ -77,9 +77,10 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>Global state, readable and settable outside OnGUI too, as in Unity.</summary>
 		public static Color color {
-			get { Check(); return current_color; }
-			set { Check(); current_color = value; }
+			get { return current_color; }
+			set { current_color = value; }
 		}
 
 		public static int depth {

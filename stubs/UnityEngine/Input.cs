@@ -40,6 +40,9 @@ namespace UnityEngine {
 		internal static readonly HashSet<KeyCode> keys_down = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> frame_keys = new HashSet<KeyCode>();
 		internal static Touch[] touch_list = new Touch[0];
+		// Host readings queued one a frame: the fingers on the screen and the device's user acceleration.
+		static readonly Queue<Touch[]> touch_frames = new Queue<Touch[]>();
+		static readonly Queue<Vector3> acceleration_frames = new Queue<Vector3>();
 		static Gyroscope gyro_device = new Gyroscope();
 		static Compass compass_device = new Compass();
 
@@ -74,7 +77,12 @@ namespace UnityEngine {
 			events.Enqueue(new float[] { kind, x, y });
 		}
 
+		/// <summary>Each frame takes the next queued fingers (the last ones stay) and acceleration (zero at rest).</summary>
 		internal static void NextFrame(){
+			if (touch_frames.Count > 0) {
+				touch_list = touch_frames.Dequeue();
+			}
+			gyro_device.acceleration = acceleration_frames.Count > 0 ? acceleration_frames.Dequeue() : Vector3.zero;
 			down = up = false;
 			frame_keys.Clear();
 			frame_keys.UnionWith(keys_down);
@@ -94,6 +102,18 @@ namespace UnityEngine {
 			}
 		}
 
+		internal static void QueueTouches(Vector2[] fingers){
+			Touch[] frame = new Touch[fingers.Length];
+			for (int i = 0; i < fingers.Length; i++) {
+				frame[i].touch_position = fingers[i];
+			}
+			touch_frames.Enqueue(frame);
+		}
+
+		internal static void QueueAcceleration(Vector3 reading){
+			acceleration_frames.Enqueue(reading);
+		}
+
 		/// <summary>Whether a press or release still waits for its frame.</summary>
 		internal static bool Pending { get { return events.Count > 0; } }
 
@@ -104,6 +124,8 @@ namespace UnityEngine {
 			keys_down.Clear();
 			frame_keys.Clear();
 			touch_list = new Touch[0];
+			touch_frames.Clear();
+			acceleration_frames.Clear();
 			gyro_device = new Gyroscope();
 			compass_device = new Compass();
 		}
