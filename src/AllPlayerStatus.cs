@@ -28,7 +28,8 @@ public class AllPlayerStatus : MonoBehaviour {
 		# region "checkdead flag"
 		player_count = player.Length; 
 		// all_dead turns false at the first living player and true only when every player has hp
-		// of 0 or less. With no players, it keeps its last value.
+		// of 0 or less. With none left, it is true when a player re-tagged "dead" remains, else it
+		// keeps its last value.
 		foreach (GameObject obj in player) {
 
 			player_status = obj.GetComponent<Player_Status>();
@@ -38,6 +39,7 @@ public class AllPlayerStatus : MonoBehaviour {
 			}
 			all_dead = true;
 		}
+		if(player.Length == 0 && GameObject.FindGameObjectsWithTag("dead").Length > 0) all_dead = true;
 
 	
 

@@ -178,7 +178,7 @@ public class Enemy_StatusKeeper : MonoBehaviour {
         //ミナゴロシしまーす
         if(beforePoint >= 0)
         {
-            if(hp < 0)
+            if(hp <= 0)
             {
                 score.SendMessage("addPointEnd" , (int)(argDamage * damage_factor));
             }else

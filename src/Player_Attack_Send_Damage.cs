@@ -12,10 +12,9 @@ public class Player_Attack_Send_Damage : MonoBehaviour
 	private float send_point = 10;	//送る値
 
 	// Use this for initialization
-	void Start ()
+	void Awake ()
 	{
-		// send_point is reset from attack_point at Start, so an upPoint sent before Start is
-		// overwritten.
+		// Set in Awake, which runs inside Instantiate, so an upPoint sent right after it is kept.
 		send_point = attack_point;
 	}
 	

@@ -57,6 +57,7 @@ public class StartPlayUI_2 : MonoBehaviour {
         go_img = Resources.Load("Texture/GUI/Ready_UI/ready_UI_go") as Texture2D;
 
         belt_img = Resources.Load("Texture/GUI/Ready_UI/ready_UI_belt") as Texture2D;
+        explain_time = Time.time + explain_add_time;
 
     }
 	void Update () {
