@@ -3,6 +3,7 @@
 // [--screen WIDTHxHEIGHT] [--prefs FILE]
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
@@ -23,13 +24,16 @@ public static class Program {
 				height = int.Parse(size[1]);
 			}
 		}
-		string last_error = null;
+		// A line the scripts repeat every frame (an error, a debug print) is printed once, until a frame passes
+		// without it.
+		HashSet<string> last_frame = new HashSet<string>(), this_frame = null;
 		Engine.Output = line => {
-			// An error the scripts repeat every frame is printed once until another line comes.
-			if (line != last_error) {
+			if (this_frame == null || !last_frame.Contains(line)) {
 				Console.WriteLine(line);
 			}
-			last_error = line.StartsWith("[error]") ? line : null;
+			if (this_frame != null) {
+				this_frame.Add(line);
+			}
 		};
 		Scenes.Register();
 		Engine.Reset();
@@ -63,7 +67,10 @@ public static class Program {
 			if (lines.IsCompleted && clock.Elapsed.TotalSeconds >= hold_until) {
 				return 0;
 			}
+			this_frame = new HashSet<string>();
 			Engine.Step();
+			last_frame = this_frame;
+			this_frame = null;
 			if (Engine.QuitRequested) {
 				return 0;
 			}

@@ -11,6 +11,10 @@ public static partial class Scenes {
 		}
 		registered = true;
 		Engine.RegisterScene("TitleScene", Title);
+		RegisterPrefabs();
+		Engine.RegisterScene("NimdaStage", NimdaStage);
+		Engine.RegisterScene("PandaStage", PandaStage);
+		Engine.RegisterScene("LoveLetterStage", LoveLetterStage);
 	}
 
 	static GameObject Make(string name, string tag){
