@@ -241,9 +241,9 @@ public class p_Move : MonoBehaviour
                 {
                     nomal_count++;
                 }
+            }
 
-                // This check sits inside the loop, so each further qualifying sample after the
-                // sixth triggers another step with the running total.
+                // Checked once the window is counted, so one window makes at most one step.
                 if (big_count > 5)
                 {
                     set_Move_points(big_point);
@@ -252,7 +252,6 @@ public class p_Move : MonoBehaviour
                 {
                     set_Move_points(smoll_point);
                 }
-            }
 
             // The gyro is disabled on the judge frame and re-enabled on the next collecting frame.
             Input.gyro.enabled = false;

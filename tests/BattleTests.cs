@@ -320,8 +320,7 @@ public class BattleTests {
 		Assert.Equal(80, Status.hp);
 		game.Do("step", "wait 2");
 		Assert.InRange(Player.transform.position.z, 3.5f, 4);
-		float healed = Status.hp - 80;
-		Assert.True(healed >= 0.3f && Math.Abs(healed / 0.3f - Math.Round(healed / 0.3f)) < 0.01f, "healed " + healed);
+		Assert.Equal(80.3f, Status.hp, 3);
 	}
 
 	[Fact]
