@@ -84,7 +84,7 @@ namespace UnityEngine {
 			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Running()) {
 				if (b.started && b.Runs && Find(b.GetType(), "OnGUI") != null) {
-					GUI.BeginCall();
+					GUI.BeginCall(b);
 					Call(b, "OnGUI", null);
 					GUI.EndCall();
 				}

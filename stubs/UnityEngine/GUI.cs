@@ -69,7 +69,12 @@ namespace UnityEngine {
 		static bool in_gui;
 		static Color current_color = Color.white;
 		static int current_depth;
-		static Rect? hot, focus;
+		static Rect? focus;
+		// The pressed control, known as Unity knows it by its control ID: the behaviour whose OnGUI draws it and its
+		// place among that call's controls, so a button that moves while pressed (a sliding panel) still clicks.
+		static (object, int)? hot;
+		static object owner;
+		static int controls;
 
 		internal static void Check(){
 			if (!in_gui) {
@@ -88,7 +93,8 @@ namespace UnityEngine {
 		}
 
 		internal static void Reset(){
-			hot = focus = null;
+			hot = null;
+			focus = null;
 			typed = string.Empty;
 			draws = new List<string>();
 			last_draws = new List<string>();
@@ -98,7 +104,9 @@ namespace UnityEngine {
 			draws = new List<string>();
 		}
 
-		internal static void BeginCall(){
+		internal static void BeginCall(object caller){
+			owner = caller;
+			controls = 0;
 			in_gui = true;
 			current_color = Color.white;
 			current_depth = 0;
@@ -151,18 +159,19 @@ namespace UnityEngine {
 
 		/// <summary>The first control under a press takes it; true while that press is held over it.</summary>
 		static bool Held(Rect position){
+			(object, int) id = (owner, controls++);
 			Vector3 pressed = GuiMouse(Input.press_position);
 			if (Input.GetMouseButtonDown(0) && hot == null && position.Contains(pressed.x, pressed.y)) {
-				hot = position;
+				hot = id;
 			}
 			Vector3 m = GuiMouse(Input.mousePosition);
-			return hot != null && Same(hot.Value, position) && position.Contains(m.x, m.y);
+			return hot == id && position.Contains(m.x, m.y);
 		}
 
 		static bool Clicked(Rect position){
 			Held(position);
 			Vector3 m = GuiMouse(Input.mousePosition);
-			if (Input.GetMouseButtonUp(0) && hot != null && Same(hot.Value, position)) {
+			if (Input.GetMouseButtonUp(0) && hot == (owner, controls - 1)) {
 				hot = null;
 				return position.Contains(m.x, m.y);
 			}

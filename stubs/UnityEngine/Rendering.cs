@@ -109,14 +109,19 @@ namespace UnityEngine {
 
 		internal bool isPlaying { get; private set; }
 
+		/// <summary>Prints when the camera turns on or off; a repeated Play or Stop changes nothing.</summary>
 		public void Play(){
+			if (!isPlaying) {
+				Engine.Output("[webcam] on");
+			}
 			isPlaying = true;
-			Engine.Output("[webcam] on");
 		}
 
 		public void Stop(){
+			if (isPlaying) {
+				Engine.Output("[webcam] off");
+			}
 			isPlaying = false;
-			Engine.Output("[webcam] off");
 		}
 	}
 }
