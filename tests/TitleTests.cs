@@ -8,7 +8,7 @@ public class TitleTests {
 		game.Do("wait 1.2", "click 50 85", "wait 1.2", "click 75 85", "wait 1.5");
 		Assert.Equal("TitleScene", game.Scene);
 		game.Do("wait 1");
-		Assert.Contains("[error] Level 'PlayModeScene' (-1) couldn't be loaded because it has not been added to the build settings.", game.log);
+		Assert.Equal("PlayModeScene", game.Scene);
 	}
 
 	[Fact]
@@ -20,6 +20,6 @@ public class TitleTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("OnePlay"));
 		Assert.Equal(0, PlayerPrefs.GetInt("memberCount"));
 		game.Do("wait 2.5");
-		Assert.Contains("[error] Level 'Tutorial_Scene' (-1) couldn't be loaded because it has not been added to the build settings.", game.log);
+		Assert.Equal("Tutorial_Scene", game.Scene);
 	}
 }
