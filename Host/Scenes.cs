@@ -11,6 +11,7 @@ public static partial class Scenes {
 		}
 		registered = true;
 		Engine.RegisterScene("TitleScene", Title);
+		RegisterMenus();
 		RegisterPrefabs();
 		Engine.RegisterScene("NimdaStage", NimdaStage);
 		Engine.RegisterScene("PandaStage", PandaStage);

@@ -219,7 +219,7 @@ public class BattleTests {
 		game.Do("click 5 95", "wait 0.1");
 		Assert.Contains(game.log, line => line.StartsWith("[url] http://twitter.com/intent/tweet?text="));
 		game.Do("wait 5");
-		Assert.Contains("[error] Level 'Clear' (-1) couldn't be loaded because it has not been added to the build settings.", game.log);
+		Assert.Equal("Clear", game.Scene);
 		Assert.Contains("[webcam] off", game.log);
 	}
 
