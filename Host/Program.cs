@@ -1,6 +1,6 @@
 // The host example: does Unity's part. It registers the game's scenes and prefabs (Scenes), runs the frame loop
 // in real time and turns typed commands into input. Usage: dotnet run --project Host [-- --scene NAME]
-// [--screen WIDTHxHEIGHT] [--prefs FILE]
+// [--screen WIDTHxHEIGHT] [--prefs FILE] [--port-offset N]
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -17,6 +17,8 @@ public static class Program {
 				scene = args[i + 1];
 			} else if (args[i] == "--prefs") {
 				prefs = args[i + 1];
+			} else if (args[i] == "--port-offset") {
+				Network.PortOffset = int.Parse(args[i + 1]);
 			} else if (args[i] == "--screen") {
 				string[] size = args[i + 1].Split('x');
 				width = int.Parse(size[0]);

@@ -11,6 +11,7 @@ public static partial class Scenes {
 		}
 		registered = true;
 		Engine.RegisterScene("TitleScene", Title);
+		RegisterLobby();
 	}
 
 	static GameObject Make(string name, string tag){

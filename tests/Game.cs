@@ -12,6 +12,7 @@ public class Game {
 		Scenes.Register();
 		Engine.Reset();
 		Engine.Output = log.Add;
+		Network.PortOffset = 6000 + System.Environment.ProcessId % 500 * 20;
 		Engine.SetScreen(1920, 1080);
 		Engine.Start(scene);
 	}

@@ -115,8 +115,10 @@ namespace UnityEngine {
 		}
 
 		public void Stop(){
+			if (isPlaying) {
+				Engine.Output("[webcam] off");
+			}
 			isPlaying = false;
-			Engine.Output("[webcam] off");
 		}
 	}
 }

@@ -1,0 +1,81 @@
+// Starts a Host program (the built Host.dll) as a user would in a terminal: its own prefs file, a port offset shared
+// with its peers, commands typed on its standard input; keeps every line it printed.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+public sealed class Peer : IDisposable {
+	public readonly List<string> log = new List<string>();
+	readonly string prefs = Path.GetTempFileName();
+	readonly Process process;
+
+	/// <summary>A port offset for one session of programs, apart from other test runs.</summary>
+	public static int Ports(){
+		return 16000 + Random.Shared.Next(600) * 20;
+	}
+
+	public Peer(string scene, int ports){
+		ProcessStartInfo start = new ProcessStartInfo("dotnet");
+		foreach (string arg in new string[] { typeof(Scenes).Assembly.Location, "--scene", scene, "--prefs", prefs, "--port-offset", ports.ToString() }) {
+			start.ArgumentList.Add(arg);
+		}
+		start.RedirectStandardInput = true;
+		start.RedirectStandardOutput = true;
+		process = Process.Start(start);
+		process.OutputDataReceived += (sender, line) => {
+			if (line.Data != null) {
+				lock (log) {
+					log.Add(line.Data);
+				}
+			}
+		};
+		process.BeginOutputReadLine();
+	}
+
+	public void Do(params string[] commands){
+		foreach (string command in commands) {
+			process.StandardInput.WriteLine(command);
+		}
+		process.StandardInput.Flush();
+	}
+
+	/// <summary>Waits until the program printed a line starting with text.</summary>
+	public void Until(string text){
+		for (DateTime end = DateTime.Now.AddSeconds(30); !Printed(text); Thread.Sleep(50)) {
+			Assert.True(DateTime.Now < end, "no \"" + text + "\" in:\n" + string.Join("\n", Lines()));
+		}
+	}
+
+	public bool Printed(string text){
+		return Lines().Exists(line => line.StartsWith(text));
+	}
+
+	public List<string> Lines(){
+		lock (log) {
+			return new List<string>(log);
+		}
+	}
+
+	/// <summary>What the program saved under the key, as the prefs command prints it.</summary>
+	public string Pref(string key){
+		foreach (string line in File.ReadAllLines(prefs)) {
+			string[] parts = line.Split('\t');
+			if (parts[0] == key) {
+				return parts[2];
+			}
+		}
+		return null;
+	}
+
+	/// <summary>Ends the program at once, as closing its window would.</summary>
+	public void Dispose(){
+		if (!process.HasExited) {
+			process.Kill();
+		}
+		process.WaitForExit();
+		File.Delete(prefs);
+	}
+}
