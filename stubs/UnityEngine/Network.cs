@@ -115,7 +115,7 @@ namespace UnityEngine {
 		static readonly Dictionary<long, NetworkView> views = new Dictionary<long, NetworkView>();
 		static readonly List<KeyValuePair<int, byte[]>> spawns = new List<KeyValuePair<int, byte[]>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static int next_player, next_view, scene_views, spawn_owner = -1;
+		static int next_player, next_view, spawn_owner = -1;
 		static long spawn_first;
 		static float next_sync;
 
@@ -364,7 +364,10 @@ namespace UnityEngine {
 
 		static void Lost(Peer peer, NetworkDisconnection why){
 			peer.Close(false);
-			if (peer == to_server) {
+			if (peer == to_server && !peer.welcomed) {
+				to_server = null;
+				Engine.Output("[network] failed to connect to " + peer.where);
+			} else if (peer == to_server) {
 				to_server = null;
 				local = 0;
 				Engine.Output("[network] disconnected from the server");
@@ -544,7 +547,7 @@ namespace UnityEngine {
 
 		/// <summary>After a scene builder: its views are numbered 1, 2, ... in the order they were made, owned by the server.</summary>
 		internal static void SceneLoaded(){
-			scene_views = 0;
+			int scene_views = 0;
 			List<NetworkView> made = new List<NetworkView>();
 			foreach (GameObject go in Engine.objects) {
 				foreach (Component c in go.components) {
