@@ -17,14 +17,25 @@ public static partial class Scenes {
 	}
 
 	/// <summary>The solo stage select: the scene script on the MainCamera (the webcam cube and the light are put in
-	/// front of it), the Light, and the three boss models where Slide_Script puts them with Nimda in front.</summary>
+	/// front of it), the Light, and the three boss models.</summary>
 	static void StageSelect(){
+		Slide_Script slide = Menu<Slide_Script>(Eye(), "WeaponSelectScene", "PlayModeScene", 1);
+		slide.one_play_flag = true;
+		StageChoice(slide);
+	}
+
+	/// <summary>The MainCamera and the Light the stage choice looks with.</summary>
+	static GameObject Eye(){
 		GameObject eye = Make("Main Camera", "MainCamera");
 		eye.transform.position = new Vector3(0, 0, -20);
 		eye.AddComponent<Camera>();
 		Make("Light", "Light");
-		Slide_Script slide = Menu<Slide_Script>(eye, "WeaponSelectScene", "PlayModeScene", 1);
-		slide.one_play_flag = true;
+		return eye;
+	}
+
+	/// <summary>The stage choice of the solo select and the host lobby: the arrows and the three boss models where
+	/// Slide_Script puts them, Nimda in front.</summary>
+	static GameObject[] StageChoice(Slide_Script slide){
 		slide.LeftArrow_Img = Style("Texture/GUI/TuningInsible/arrow_left");
 		slide.RightArrow_Img = Style("Texture/GUI/TuningInsible/arrow_right");
 		slide.LeftArrow_Img_base = new GUIStyle();
@@ -35,6 +46,7 @@ public static partial class Scenes {
 			Model("panda.Mothon", new Vector3(-3.9f, -0.6f, -2.5f), slide.min_scale_size),
 			Model("LoveLetter_fbx03", new Vector3(4.5f, -0.62f, -2.5f), slide.min_scale_size)
 		};
+		return slide.enemy;
 	}
 
 	/// <summary>A boss model as the stage select sees it: the Animator (Select_Flug) and a box 4 wide and 8 tall over

@@ -12,6 +12,7 @@ public static partial class Scenes {
 		registered = true;
 		Engine.RegisterScene("TitleScene", Title);
 		RegisterMenus();
+		RegisterLobby();
 		RegisterPrefabs();
 		Engine.RegisterScene("NimdaStage", NimdaStage);
 		Engine.RegisterScene("PandaStage", PandaStage);
