@@ -198,8 +198,6 @@ TutorialBase {
         }
         else
         {
-            // The fade is drawn from Update, which is outside OnGUI.
-            useFadeOut();
             if (next_scene_time < Time.time)
             {
                 gameObject.SendMessage("stopCamera");
@@ -216,6 +214,11 @@ TutorialBase {
         if (!tutorial_sting.endFlag())
         {
             base.OnGUI();
+        }
+        // The closing fade is drawn here, as GUI calls work only in OnGUI.
+        else if (all_state == 3)
+        {
+            useFadeOut();
         }
     }
 

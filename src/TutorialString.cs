@@ -75,10 +75,11 @@ public class TutorialString : MonoBehaviour {
 					end_falg = true;
 				}
 				next_falg = false;
+				// One click advances one step: neither the timer below nor the reveal-all block runs
+				// in the same frame.
+				return;
 			}
 			
-			// Runs in the same frame as a click, so a click that already advanced the step still
-			// leaves this check against the old next_state_time.
 			if( Time.time > next_state_time ){
 				initString();
 				now_state ++;
