@@ -51,29 +51,40 @@ public static partial class Scenes {
 		player.AddComponent<NetworkView>().observed = player.transform;
 		ServerPlayer server = player.AddComponent<ServerPlayer>();
 		server.job_type = blader;
-		server.status = player.AddComponent<Player_Status>();
-		server.pMove = player.AddComponent<p_Move>();
-		server.player_ui = player.AddComponent<PlayerUi>();
-		server.get_camera = player.AddComponent<getCamera>();
-		player.AddComponent<GameReturnButton>().back_scene_name = "TitleScene";
+		Parts(player, server, "TitleScene");
 		player.AddComponent<SetStatus>();
 		server.gameover_audio = Sound(player, "gameover");
+		Weapon(player, server, blader);
+		return player;
+	}
+
+	/// <summary>The parts of every player (the battle's and the lessons'): status, moving, HUD, camera background
+	/// and the quit dialog, which leaves for back_scene.</summary>
+	static void Parts(GameObject player, Player owner, string back_scene){
+		owner.status = player.AddComponent<Player_Status>();
+		owner.pMove = player.AddComponent<p_Move>();
+		owner.player_ui = player.AddComponent<PlayerUi>();
+		owner.get_camera = player.AddComponent<getCamera>();
+		player.AddComponent<GameReturnButton>().back_scene_name = back_scene;
+	}
+
+	/// <summary>The blade with its shield sounds, or the gun with its touch effect.</summary>
+	static void Weapon(GameObject player, Player owner, bool blader){
 		if (blader) {
-			server.attack = player.AddComponent<Blader>();
+			owner.attack = player.AddComponent<Blader>();
 			Blader_UI ui = player.AddComponent<Blader_UI>();
 			ui.shieldGuardSE = Sound(player, "shield_guard");
 			ui.shieldBreakSE = Sound(player, "shield_break");
-			server.attack_gui = ui;
+			owner.attack_gui = ui;
 		} else {
 			Player_Shot shot = player.AddComponent<Player_Shot>();
 			shot.max_zoom = 20;
 			shot.up_zoom_size = 10;
 			shot.dis_size = 20;
-			server.attack = shot;
-			server.attack_gui = player.AddComponent<Player_Shot_Ui>();
+			owner.attack = shot;
+			owner.attack_gui = player.AddComponent<Player_Shot_Ui>();
 			player.AddComponent<ShotTouch>();
 		}
-		return player;
 	}
 
 	/// <summary>A child with its own AudioSource, so each sound plays its own clip.</summary>
