@@ -15,6 +15,9 @@ public static partial class Scenes {
 		Engine.RegisterScene("NimdaStage", NimdaStage);
 		Engine.RegisterScene("PandaStage", PandaStage);
 		Engine.RegisterScene("LoveLetterStage", LoveLetterStage);
+		Engine.RegisterScene("BasicScene", BasicLesson);
+		Engine.RegisterScene("BladerScene", BladeLesson);
+		Engine.RegisterScene("GunnerScene", GunLesson);
 	}
 
 	static GameObject Make(string name, string tag){
