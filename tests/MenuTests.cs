@@ -4,7 +4,7 @@ using Xunit;
 
 public class MenuTests {
 	static bool Asked(Game game, string level){
-		return game.log.Contains("[scene] " + level) || game.log.Contains("[error] Level '" + level + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+		return game.log.Contains("[scene] " + level);
 	}
 
 	static bool Drawn(string what){
