@@ -142,7 +142,7 @@ public class Panda_AI : AI_Base
 		for (int i = 0; i < tailePoint.Length; i++) {
 			tailePoint[i].SendMessage("AttackFlag",false);
 		}
-		taile_base.SendMessage ("AttackFlag",false);
+		taile_base.SendMessage ("setFlag",false);
 
 		net_type = 3;
 	}
@@ -553,7 +553,7 @@ public class Panda_AI : AI_Base
 	void enableTail ()
 	{
 		taile_base.collider.enabled = true;
-		taile_base.SendMessage ("AttackFlag", true);
+		taile_base.SendMessage ("setFlag", true);
 	}
 
 	void desableTail ()
@@ -587,7 +587,7 @@ public class Panda_AI : AI_Base
 				animator.walkStart ();
 			} else if (after_state == Move_Type.TAIL) {
 				taile_base.collider.enabled = true;
-				taile_base.SendMessage ("AttackFlag", true);
+				taile_base.SendMessage ("setFlag", true);
 				animator.tail ();
 			}
 		} else if (rotation_start_time < Motion_Timer) {
@@ -604,9 +604,10 @@ public class Panda_AI : AI_Base
 
 	void init ()
 	{
+		base.init ();
 		headObject.SendMessage ("setFlag", false);
 		taile_base.collider.enabled = false;
-		taile_base.SendMessage ("AttackFlag", false);
+		taile_base.SendMessage ("setFlag", false);
 		rightTear (0);
 		leftTear (0);
 		disableTail ();
@@ -691,7 +692,7 @@ public class Panda_AI : AI_Base
 
 
                 taile_base.collider.enabled = true;
-                taile_base.SendMessage("AttackFlag", true);
+                taile_base.SendMessage("setFlag", true);
                 animator.tail();
             }
 		} else {
@@ -735,7 +736,7 @@ public class Panda_AI : AI_Base
 
 
                     taile_base.collider.enabled = true;
-                    taile_base.SendMessage("AttackFlag", true);
+                    taile_base.SendMessage("setFlag", true);
                     animator.tail();
                     return;
                 }
