@@ -39,6 +39,43 @@ public static partial class Scenes {
 			string name = "Dead_Particle" + boss;
 			Engine.RegisterPrefab("PreFab/Enemy/" + name, () => Particle<DeadParticleController>(name, 3));
 		}
+		Engine.RegisterPrefab("PreFab/Enemy/WarpParticles", Warp);
+		// The prefabs the bosses hold in inspector fields; the stages load them by these paths, which no script uses.
+		Engine.RegisterPrefab("PreFab/Enemy/Tolnade", Tolnade);
+		Engine.RegisterPrefab("PreFab/Enemy/Charge", () => Particle<Effect_Charge_Destroy>("Charge", 22));
+		Engine.RegisterPrefab("PreFab/Enemy/Ring", () => Particle<Effect_Seed>("Ring", 2));
+		Engine.RegisterPrefab("PreFab/Enemy/ShockWave", () => {
+			GameObject wave = Particle<Effect_Seed>("ShockWave", 1);
+			wave.AddComponent<Collider>().radius = 26;
+			wave.AddComponent<Enemy_Attack_Base>();
+			return wave;
+		});
+	}
+
+	/// <summary>The warp: the first effect plays where the boss leaves; when it ends the boss moves and the second plays.</summary>
+	static GameObject Warp(){
+		GameObject warp = Make("WarpParticles", null);
+		warp.AddComponent<WarpParticleController>();
+		Particle("WarpParticle1", 1.5f).transform.parent = warp.transform;
+		Particle("WarpParticle2", 3).transform.parent = warp.transform;
+		return warp;
+	}
+
+	/// <summary>A tornado runs ahead; its spinning wind hurts players and falls to five bullets.</summary>
+	static GameObject Tolnade(){
+		GameObject tolnade = Make("Tolnade", null);
+		tolnade.AddComponent<Tolnade_Script>();
+		GameObject wind = Make("wind", null);
+		wind.transform.parent = tolnade.transform;
+		wind.AddComponent<Tolnade_Rotate>();
+		wind.AddComponent<Collider>().radius = 3;
+		wind.AddComponent<Enemy_Attack_Base>();
+		tolnade_Destroy destroy = wind.AddComponent<tolnade_Destroy>();
+		destroy.tolnadeParticle = (GameObject)Resources.Load("Effect/NimdaEffect");
+		destroy.destroyParticle = (GameObject)Resources.Load("Effect/BreakSample");
+		destroy.audioPre = (GameObject)Resources.Load("PreFab/AudioPre/AudioPre");
+		destroy.hitSE = Sound(wind, "tolnade_hit");
+		return tolnade;
 	}
 
 	/// <summary>The local player: its camera is the view; ServerPlayer drives the parts of its weapon type.</summary>

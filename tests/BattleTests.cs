@@ -107,6 +107,7 @@ public class BattleTests {
 	[Fact]
 	public void WalkingPastOneHundredFiftyPowersUpForTenSecondsAndTheGunFiresAFanAtOneAndAHalf(){
 		Game game = Stage("NimdaStage", 0);
+		Boss.gameObject.GetComponent<AI_Base>().enabled = false;
 		game.Do("heading 180", "wait 5");
 		Vector3 start = Player.transform.position;
 		for (int steps = 0; steps < 60 && !Until(() => Drawn("stateup"), 0.4f); steps++) {
@@ -119,7 +120,6 @@ public class BattleTests {
 
 		// The boss stands still (its AI off) 25 ahead; the centre and left bullets hit its body, the right one its
 		// arm (cut 20).
-		Boss.gameObject.GetComponent<AI_Base>().enabled = false;
 		Transform boss = Boss.transform;
 		boss.position = Player.transform.position + Player.transform.forward * 25;
 		boss.LookAt(Player.transform.position);
