@@ -1,0 +1,278 @@
+// The three bosses on their registered stages: what each picks for a player near, far and behind and what its
+// hitboxes do, then the rules they rest on. The stand-in's Animator has no states and fires no clip events: where a
+// boss acts from an animator state or a clip event, the test sends that method as the state or clip would.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class BossTests {
+	/// <summary>A solo stage one second in, with the chosen weapon (0 gunner, 1 blader).</summary>
+	static Game Stage(string scene, int type = 0){
+		Game game = new Game(scene);
+		PlayerPrefs.SetInt("type", type);
+		game.Do("wait 1");
+		return game;
+	}
+
+	static GameObject Player { get { return GameObject.Find("A"); } }
+	static Player_Status Status { get { return Player.GetComponent<Player_Status>(); } }
+	static GameObject Boss { get { return GameObject.FindWithTag("EnemyBase"); } }
+	static Enemy_StatusKeeper Keeper { get { return Boss.GetComponent<Enemy_StatusKeeper>(); } }
+
+	/// <summary>Moves the boss so that the player (who keeps to the spot of its last step) stands this far ahead of
+	/// it, or behind when negative.</summary>
+	static void Place(float ahead){
+		Transform boss = Boss.transform;
+		boss.position = Player.transform.position - boss.forward * ahead;
+	}
+
+	static float Distance { get { return Vector3.Distance(Boss.transform.position, Player.transform.position); } }
+
+	static bool Until(Func<bool> condition, float seconds){
+		for (int frame = 0; frame < seconds * 60 && !condition(); frame++) {
+			Engine.Step();
+		}
+		return condition();
+	}
+
+	static void Blows(int count){
+		for (int i = 0; i < count; i++) {
+			Boss.SendMessage("setAttackNumber", 1);
+			GameObject.Find("Body").SendMessage("getDamage", 10f);
+		}
+	}
+
+	static void NoErrors(Game game){
+		Assert.DoesNotContain(game.log, line => line.StartsWith("[error]"));
+	}
+
+	// ---- one test a boss ----
+
+	[Fact]
+	public void PandaWalksToAFarPlayerClawsANearOneAndLashesItsTailOnceAtOneBehind(){
+		Game game = Stage("PandaStage");
+		Panda_AI panda = Boss.GetComponent<Panda_AI>();
+		Place(25);
+		panda.state = Panda_AI.Move_Type.SEARCH;
+		game.Do("wait 0.1");
+		Assert.Equal(Panda_AI.Move_Type.ROTATAION, panda.state);
+		Assert.Equal(Panda_AI.Move_Type.MOVE, panda.after_state);
+		Assert.True(Until(() => panda.state == Panda_AI.Move_Type.MOVE, 2.5f));
+		game.Do("wait 2.38");
+		Assert.Equal(19, Distance, 1);
+
+		Place(-4);
+		panda.state = Panda_AI.Move_Type.SEARCH;
+		game.Do("wait 0.1");
+		Assert.Equal(Panda_AI.Move_Type.TAIL, panda.state);
+		Assert.Equal(90, Status.hp);
+		Assert.True(panda.tail_hit_flag);
+		game.Do("wait 1.1");
+		Assert.Equal(Panda_AI.Move_Type.STANDARD, panda.state);
+		Assert.False(GameObject.Find("taile_base").GetComponent<Collider>().enabled);
+		Assert.Equal(90, Status.hp);
+
+		// Within 21 it warps: the effect plays, then it lands 40 from the player.
+		Assert.NotNull(GameObject.Find("WarpParticles(Clone)"));
+		Assert.True(Until(() => Distance > 39, 1));
+		Assert.Equal(40, Distance, 1);
+
+		Place(2);
+		panda.state = Panda_AI.Move_Type.SEARCH;
+		game.Do("wait 0.1");
+		Assert.Equal(Panda_AI.Move_Type.TEAR, panda.after_state);
+		NoErrors(game);
+	}
+
+	[Fact]
+	public void NimdaRoarsAtAFarPlayerThenRushesANearOneAndFacesOneBehind(){
+		Game game = Stage("NimdaStage");
+		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
+		Place(60);
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.NORMAL, 4));
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.MOVE, 6));
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 1));
+		Assert.InRange(Distance, 49.5f, 50);
+
+		// Behind at 30: it turns toward the player and threatens, then rushes ahead; its head meets the player once.
+		Place(-30);
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.THREAT, 3));
+		Assert.InRange(Vector3.Angle(Boss.transform.forward, Player.transform.position - Boss.transform.position), 0, 90);
+		Place(30);
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.RUSH_ATTACK, 2.2f));
+		Assert.True(Until(() => Status.hp < 100, 4));
+		Assert.Equal(Nimda_AI.Motion_Type.STANDARD, nimda.state);
+		game.Do("wait 1");
+		Assert.Equal(90, Status.hp);
+
+		// The forced change of target plays the warp.
+		nimda.Serch_Time = 0;
+		game.Do("wait 0.1");
+		Assert.NotNull(GameObject.Find("WarpParticles(Clone)"));
+		NoErrors(game);
+	}
+
+	[Fact]
+	public void LoveLetterPunchesANearPlayerTeleportsFromAFarOneAndWaitsForOneBehind(){
+		Game game = Stage("LoveLetterStage");
+		Love_AI love = Boss.GetComponent<Love_AI>();
+		Animator animator = Boss.GetComponent<Animator>();
+		// What it picks each frame its animator stands in "Stand"; the first call takes the target, the next frame
+		// measures it.
+		Func<float, int> picks = ahead => {
+			Place(ahead);
+			Boss.SendMessage("Stand");
+			Engine.Step();
+			love.skill_lot = 0;
+			love.punch_add_time = 0;
+			Boss.SendMessage("Stand");
+			return animator.GetInteger("Motion_ID");
+		};
+		Assert.Equal((int)Love_AI.Move_Type.PUNCH, picks(10));
+		Assert.Equal((int)Love_AI.Move_Type.TELEPOTATION, picks(45));
+		Assert.Equal(0, picks(-10));
+
+		// The punch clip arms the fist: it hurts the player it meets once, until the clip arms it again.
+		Place(25);
+		Boss.SendMessage("Punch");
+		game.Do("wait 0.1");
+		Place(10);
+		game.Do("wait 0.1");
+		Assert.Equal(90, Status.hp);
+		Place(25);
+		game.Do("wait 0.1");
+		Place(10);
+		game.Do("wait 0.1");
+		Assert.Equal(90, Status.hp);
+		Boss.SendMessage("Punch_end");
+		Boss.SendMessage("Punch");
+		Place(25);
+		game.Do("wait 0.1");
+		Place(10);
+		game.Do("wait 0.1");
+		Assert.Equal(80, Status.hp);
+		NoErrors(game);
+	}
+
+	// ---- the rules ----
+
+	[Fact]
+	public void PandaWaitsLongerTheHealthierItIs(){
+		Game game = Stage("PandaStage");
+		Panda_AI panda = Boss.GetComponent<Panda_AI>();
+		float[] fractions = { 0.7f, 0.6999f, 0.35f, 0.3499f };
+		float[] waits = { 2.6f, 1.3f, 1.3f, 0 };
+		for (int i = 0; i < fractions.Length; i++) {
+			Place(50);
+			Keeper.hp = Keeper.max_hp * fractions[i];
+			game.Do("wait 0.1");
+			Boss.SendMessage("setFlinch");
+			Assert.True(Until(() => panda.state != Panda_AI.Move_Type.FLINCH && panda.state != Panda_AI.Move_Type.STANDARD, 2.5f));
+			float start = Time.time;
+			Until(() => panda.state != Panda_AI.Move_Type.WAIT_ATTACK, 3);
+			Assert.Equal(waits[i], Time.time - start, 1);
+		}
+	}
+
+	[Theory]
+	[InlineData("PandaStage", 20.5f, true)]
+	[InlineData("PandaStage", 21.5f, false)]
+	[InlineData("PandaStage", 91.5f, false)]
+	[InlineData("PandaStage", 92.5f, true)]
+	[InlineData("NimdaStage", 91.5f, false)]
+	[InlineData("NimdaStage", 92.5f, true)]
+	[InlineData("LoveLetterStage", 92.5f, true)]
+	public void BossesWarpNextToATargetTooNearOrTooFar(string scene, float distance, bool warps){
+		Game game = Stage(scene);
+		AI_Base ai = Boss.GetComponent<AI_Base>();
+		Boss.SendMessage("setFlinch");
+		Place(distance);
+		ai.targets = Player;
+		game.Do("wait 0.1");
+		Assert.Equal(warps, GameObject.Find("WarpParticles(Clone)") != null);
+		game.Do("wait 1.5");
+		Assert.Equal(warps ? 40 : distance, Distance, 1);
+		NoErrors(game);
+	}
+
+	[Fact]
+	public void FiveBulletsDestroyATornado(){
+		Game game = Stage("NimdaStage");
+		GameObject tolnade = (GameObject)UnityEngine.Object.Instantiate(Boss.GetComponent<Nimda_AI>().Tolnade_Object[0], new Vector3(0, 0, 6), Quaternion.identity);
+		tolnade.GetComponent<Tolnade_Script>().enabled = false;
+		for (int shot = 0; shot < 4; shot++) {
+			game.Do("click 50 50", "wait 0.3");
+		}
+		game.Do("wait 1");
+		Assert.Equal(4, game.log.FindAll(line => line == "[audio] tolnade_hit on tolnade_hitSE").Count);
+		Assert.True(tolnade != null);
+		game.Do("click 50 50", "wait 1");
+		Assert.True(tolnade == null);
+		Assert.Contains("[audio] tolnade_Dis on AudioPre(Clone)", game.log);
+		Assert.Equal(1800, Keeper.hp);
+	}
+
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	public void BelowFortyPercentTheBarrierStopsAttacksTenSecondsThenTheLaserShows(int type){
+		Game game = Stage("NimdaStage", type);
+		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
+		Keeper.hp = 700;
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.REFLECT, 5));
+		float raised = Time.time;
+		Action attack = () => game.Do(type == 0 ? new[] { "click 50 50", "wait 4" } : new[] { "press 30 50", "move 70 50", "release", "wait 1" });
+		attack();
+		Assert.Equal(700, Keeper.hp);
+		Assert.Contains("[audio] reflect on reflectSE", game.log);
+		Assert.NotNull(GameObject.Find("Charge(Clone)"));
+
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.RAZER_BEAM, 10));
+		Assert.Equal(10, Time.time - raised, 1);
+		// The laser shows while the animator plays RAZER_BEAM, and goes off with the beam's end.
+		GameObject razer = GameObject.FindWithTag("RazerObject");
+		razer.SendMessage("RazerAppear");
+		razer.SendMessage("AttackFlag", true);
+		Assert.True(GameObject.Find("pPlane1").GetComponent<Renderer>().enabled);
+		attack();
+		Assert.True(Keeper.hp < 700);
+		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 2.2f));
+		Assert.False(GameObject.Find("pPlane2").GetComponent<Renderer>().enabled);
+		Assert.False(razer.GetComponent<Enemy_Attack_Direct>().attack_flag);
+		NoErrors(game);
+	}
+
+	[Theory]
+	[InlineData("PandaStage", 3, 1)]
+	[InlineData("PandaStage", 1, 5.18f)]
+	[InlineData("NimdaStage", 3, 2.1f)]
+	[InlineData("NimdaStage", 1, 4.03f)]
+	public void AFlinchLastsItsTimeThenPileInitRearmsIt(string scene, int count, float seconds){
+		Game game = Stage(scene);
+		game.Do("wait 4");
+		Keeper.pile_Damage_count = count;
+		Blows(11);
+		game.Do("wait 0.1");
+		Assert.True(Keeper.pile_flag);
+		float start = Time.time;
+		Assert.True(Until(() => !Keeper.pile_flag, 6));
+		Assert.InRange(Time.time - start + 0.1f, seconds - 0.05f, seconds + 0.05f);
+	}
+
+	[Fact]
+	public void LoveLettersFlinchPutsOutItsBeamAndItsClipEndsThePile(){
+		Game game = Stage("LoveLetterStage");
+		Assert.False(GameObject.Find("beam6").GetComponent<Renderer>().enabled);
+		Boss.SendMessage("Beam_Attack");
+		Assert.True(GameObject.Find("beam6").GetComponent<Renderer>().enabled);
+		Assert.True(GameObject.Find("beam_hit").GetComponent<Enemy_Attack_Direct>().attack_flag);
+		Blows(11);
+		game.Do("wait 0.1");
+		Assert.True(Keeper.pile_flag);
+		Assert.False(GameObject.Find("beam0").GetComponent<Renderer>().enabled);
+		Assert.False(GameObject.Find("beam_hit").GetComponent<Enemy_Attack_Direct>().attack_flag);
+		Boss.SendMessage("checkPile");
+		Assert.False(Keeper.pile_flag);
+		NoErrors(game);
+	}
+}
