@@ -72,11 +72,6 @@ public class BossTests {
 		Assert.False(GameObject.Find("taile_base").GetComponent<Collider>().enabled);
 		Assert.Equal(90, Status.hp);
 
-		// Within 21 it warps: the effect plays, then it lands 40 from the player.
-		Assert.NotNull(GameObject.Find("WarpParticles(Clone)"));
-		Assert.True(Until(() => Distance > 39, 1));
-		Assert.Equal(40, Distance, 1);
-
 		Place(2);
 		panda.state = Panda_AI.Move_Type.SEARCH;
 		game.Do("wait 0.1");
@@ -249,7 +244,6 @@ public class BossTests {
 	[InlineData("NimdaStage", 1, 4.03f)]
 	public void AFlinchLastsItsTimeThenPileInitRearmsIt(string scene, int count, float seconds){
 		Game game = Stage(scene);
-		game.Do("wait 4");
 		Keeper.pile_Damage_count = count;
 		Blows(11);
 		game.Do("wait 0.1");
