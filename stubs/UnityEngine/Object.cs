@@ -20,6 +20,10 @@ namespace UnityEngine {
 			object_name = value;
 		}
 
+		public override string ToString(){
+			return name + " (" + GetType().FullName + ")";
+		}
+
 		/// <summary>A destroyed object compares equal to null, as in Unity.</summary>
 		public static bool operator ==(Object x, Object y){
 			bool x_null = (object)x == null || x.destroyed;
