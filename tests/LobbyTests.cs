@@ -4,17 +4,19 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Two users on one machine: one makes a room, the other joins it by typing 127.0.0.1; the host picks Panda.</summary>
+/// <summary>Two users on one machine, from the title: one makes a room, the other joins it by typing 127.0.0.1; the
+/// host picks Panda. In the weapon select the guest takes the gunner, then the host the blader and confirms; both go
+/// on to the stage. Both programs have quit when the tests look.</summary>
 public sealed class LobbySession : System.IDisposable {
 	public readonly Peer host, guest;
 	public readonly List<string> host_screen;
 
 	public LobbySession(){
 		int ports = Peer.Ports();
-		host = new Peer("HostScene", ports);
-		guest = new Peer("HostScene", ports);
-		host.Do("wait 3", "click 25 50");
-		guest.Do("wait 3", "click 75 50");
+		host = new Peer("TitleScene", ports);
+		guest = new Peer("TitleScene", ports);
+		Team(host, "click 25 50");
+		Team(guest, "click 75 50");
 		host.Until("[network] server on port");
 		guest.Until("[scene] ClientScene");
 		LobbyTests.Join(guest);
@@ -23,9 +25,23 @@ public sealed class LobbySession : System.IDisposable {
 		host.Do("wait 0.2", "screen");
 		host.Until("[screen]");
 		host_screen = host.Lines();
-		host.Do("click 86 82", "wait 3", "click 10 47", "wait 1", "click 50 50");
-		host.Until("[scene] WeaponSelectScene");
-		guest.Until("[scene] WeaponSelectScene");
+		host.Do("click 86 82", "wait 1.2", "click 10 47", "wait 1", "click 50 50");
+
+		host.Until("[network] player 1 connected", 2);
+		guest.Do("wait 1.2", "click 25 40", "wait 0.2", "click 83 59");
+		guest.Until("  DrawTexture (561, 864, 346x162) G_connect_check_2P_01", 1, "screen");
+		host.Do("click 75 40", "wait 0.2", "click 33 59", "wait 0.3", "screen");
+		guest.Until("  DrawTexture (108, 864, 346x162) B_connect_check_1P_01", 1, "screen");
+		host.Do("wait 1", "click 79 86");
+		host.Until("[scene] PandaStage");
+		guest.Until("[scene] PandaStage");
+		host.Quit();
+		guest.Quit();
+	}
+
+	/// <summary>Taps the title, Game start and the team panel, then makes a room or joins (the choice).</summary>
+	static void Team(Peer user, string choice){
+		user.Do("wait 1", "click 50 85", "wait 1.2", "click 75 85", "wait 3.2", "click 75 50", "wait 2.2", choice);
 	}
 
 	public void Dispose(){
@@ -74,6 +90,20 @@ public class LobbyTests : IClassFixture<LobbySession> {
 	}
 
 	[Fact]
+	public void TeamWeaponSelectShowsBothPicksInTheirSlotsThenTheHostsConfirmTakesBothToTheStage(){
+		List<string> host = session.host.Lines(), guest = session.guest.Lines();
+		List<string> seen = host.GetRange(host.LastIndexOf("[screen] WeaponSelectScene"), 10);
+		Assert.Contains(seen, line => line.StartsWith("  DrawTexture (108, 864, 346x162) B_connect_check_1P_01"));
+		Assert.Contains(seen, line => line.StartsWith("  DrawTexture (561, 864, 346x162) G_connect_check_2P_01"));
+		Assert.Contains("  DrawTexture (1014, 864, 346x162) weapon_check_3P", guest);
+		foreach (List<string> lines in new List<string>[] { host, guest }) {
+			int select = lines.IndexOf("[scene] WeaponSelectScene");
+			Assert.True(select < lines.IndexOf("[scene] RoadScene") && lines.IndexOf("[scene] RoadScene") < lines.IndexOf("[scene] PandaStage"));
+		}
+		Assert.Equal(new string[] { "1", "0" }, new string[] { session.host.Pref("type"), session.guest.Pref("type") });
+	}
+
+	[Fact]
 	public void GuestsAreNumberedInJoinOrderAndALeaverIsDropped(){
 		int ports = Peer.Ports();
 		using Peer host = new Peer("ServerScene", ports), first = new Peer("ClientScene", ports);
@@ -89,7 +119,7 @@ public class LobbyTests : IClassFixture<LobbySession> {
 		host.Until("[network] player 3 connected");
 		second.Do("wait 0.5", "click 80 80");
 		third.Do("wait 0.5", "click 80 80");
-		host.Do("wait 0.6", "screen", "click 86 82", "wait 3", "click 50 50");
+		host.Do("wait 0.6", "screen", "click 86 82", "wait 1.2", "click 50 50");
 		second.Until("testnumer");
 		third.Until("testnumer");
 		List<string> screen = host.Lines();
@@ -121,6 +151,48 @@ public class RpcTests {
 		}
 	}
 
+	/// <summary>Sends an RPC to scene view 1 as guest 1 would.</summary>
+	static void Send(TcpClient guest, string name, params object[] args){
+		MemoryStream rpc = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(rpc);
+		w.Write((byte)2);
+		w.Write(1);
+		w.Write(-1);
+		w.Write(1L);
+		w.Write(name);
+		w.Write((byte)args.Length);
+		foreach (object arg in args) {
+			if (arg is int) {
+				w.Write('i'); w.Write((int)arg);
+			} else if (arg is float) {
+				w.Write('f'); w.Write((float)arg);
+			} else if (arg is string) {
+				w.Write('s'); w.Write((string)arg);
+			} else {
+				w.Write('b'); w.Write((bool)arg);
+			}
+		}
+		BinaryWriter send = new BinaryWriter(guest.GetStream());
+		send.Write((int)rpc.Length);
+		send.Write(rpc.ToArray());
+	}
+
+	/// <summary>The int argument of each RPC of that name the guest has been sent so far, in order.</summary>
+	static List<int> Received(TcpClient guest, string name){
+		BinaryReader read = new BinaryReader(guest.GetStream());
+		List<int> got = new List<int>();
+		while (guest.Available > 0) {
+			BinaryReader frame = new BinaryReader(new MemoryStream(read.ReadBytes(read.ReadInt32())));
+			if (frame.ReadByte() == 2) {
+				frame.ReadBytes(16);
+				if (frame.ReadString() == name && frame.ReadByte() == 1 && frame.ReadChar() == 'i') {
+					got.Add(frame.ReadInt32());
+				}
+			}
+		}
+		return got;
+	}
+
 	[Fact]
 	public void RpcArgumentsKeepTheirTypesReachEveryRpcScriptInOrderAndAreFlushedBeforeDisconnect(){
 		Engine.RegisterScene("RpcTest", () => {
@@ -133,21 +205,7 @@ public class RpcTests {
 		Game game = new Game("RpcTest");
 		Network.InitializeServer(10, 4211, false);
 		using TcpClient guest = new TcpClient("127.0.0.1", 4211 + Network.PortOffset);
-		MemoryStream rpc = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(rpc);
-		w.Write((byte)2);
-		w.Write(1);
-		w.Write(-1);
-		w.Write(1L);
-		w.Write("Got");
-		w.Write((byte)4);
-		w.Write('i'); w.Write(3);
-		w.Write('f'); w.Write(2.5f);
-		w.Write('s'); w.Write("x");
-		w.Write('b'); w.Write(true);
-		BinaryWriter send = new BinaryWriter(guest.GetStream());
-		send.Write((int)rpc.Length);
-		send.Write(rpc.ToArray());
+		Send(guest, "Got", 3, 2.5f, "x", true);
 		game.Do("wait 0.2");
 		Assert.Equal(new string[] { "Second 3 2.5 x True", "First 3 2.5 x True" }, game.log.FindAll(line => line.EndsWith("x True")));
 
@@ -164,5 +222,33 @@ public class RpcTests {
 			}
 		}
 		Assert.Equal(new byte[] { 1, 2, 6 }, kinds);
+	}
+
+	/// <summary>The slot textures the weapon select drew in the last frame, slot 1 to 4.</summary>
+	static List<string> Slots(){
+		return Engine.Draws().FindAll(draw => draw.Contains("_check_")).ConvertAll(draw => draw.Split(' ')[4]);
+	}
+
+	[Fact]
+	public void TeamPicksLandInTheHostsSlotOneAndTheGuestsSlotAndCrossAsSlotTimesTenPlusWeapon(){
+		Game game = new Game("WeaponSelectScene");
+		PlayerPrefs.SetInt("OnePlay", 1);
+		PlayerPrefs.SetInt("memberCount", 1);
+		game.Do("wait 0.1");
+		using TcpClient guest = new TcpClient("127.0.0.1", 4211 + Network.PortOffset);
+		Send(guest, "setType", 12);
+		game.Do("wait 1.2", "click 75 40", "wait 0.1", "click 33 59", "wait 0.2");
+		Assert.Equal(new string[] { "B_connect_check_1P_01", "G_connect_check_2P_01", "weapon_check_3P", "weapon_check_4P" }, Slots());
+		Received(guest, "setOtherPlayer");
+		game.Do("wait 0.1");
+		Assert.Equal(new int[] { 1, 12, 20, 30 }, Received(guest, "setOtherPlayer").GetRange(0, 4));
+		Assert.Equal(1, PlayerPrefs.GetInt("type"));
+
+		Send(guest, "sendDisableType", 10);
+		game.Do("wait 0.1");
+		Assert.Equal(new string[] { "B_connect_check_1P_01", "weapon_check_2P", "weapon_check_3P", "weapon_check_4P" }, Slots());
+		Received(guest, "setOtherPlayer");
+		game.Do("wait 0.1");
+		Assert.Equal(new int[] { 1, 10, 20, 30 }, Received(guest, "setOtherPlayer").GetRange(0, 4));
 	}
 }

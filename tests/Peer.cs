@@ -42,10 +42,14 @@ public sealed class Peer : IDisposable {
 		process.StandardInput.Flush();
 	}
 
-	/// <summary>Waits until the program printed a line starting with text.</summary>
-	public void Until(string text){
-		for (DateTime end = DateTime.Now.AddSeconds(30); !Printed(text); Thread.Sleep(50)) {
+	/// <summary>Waits until the program printed a line starting with text (that many times), giving it the poll
+	/// command, if any, each quarter second (e.g. "screen" to wait for a draw).</summary>
+	public void Until(string text, int times = 1, string poll = null){
+		for (DateTime end = DateTime.Now.AddSeconds(30); Lines().FindAll(line => line.StartsWith(text)).Count < times; Thread.Sleep(poll == null ? 50 : 250)) {
 			Assert.True(DateTime.Now < end, "no \"" + text + "\" in:\n" + string.Join("\n", Lines()));
+			if (poll != null) {
+				Do(poll);
+			}
 		}
 	}
 
@@ -68,6 +72,12 @@ public sealed class Peer : IDisposable {
 			}
 		}
 		return null;
+	}
+
+	/// <summary>Ends the program with the quit command and waits until it has printed all.</summary>
+	public void Quit(){
+		Do("quit");
+		process.WaitForExit();
 	}
 
 	/// <summary>Ends the program at once, as closing its window would.</summary>
