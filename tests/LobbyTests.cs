@@ -58,7 +58,7 @@ public class LobbyTests : IClassFixture<LobbySession> {
 	}
 
 	/// <summary>Types 127.0.0.1 into the four fields of the client lobby and taps Connect.</summary>
-	public static void Join(Peer guest){
+	internal static void Join(Peer guest){
 		guest.Do("wait 0.5", "click 15 40", "wait 0.1", "type 127", "click 38 40", "wait 0.1", "type 0", "click 61 40", "wait 0.1", "type 0", "click 85 40", "wait 0.1", "type 1", "wait 0.1", "click 35 80");
 		guest.Until("[network] connected to 127.0.0.1:");
 	}
