@@ -16,7 +16,6 @@ public class Inzible_HP_Gauge : MonoBehaviour
 	{
 		hpGauge = Resources.Load("Texture/Enemy/UI_HP_gauge") as Texture2D;
 		hpGaugeBack=Resources.Load("Texture/Enemy/UI_HpGauge_Back") as Texture2D;
-		hitPointMax=gameObject.GetComponent<Enemy_StatusKeeper>().max_hp;
 		// For these two names the bar is raised by a fifth of the screen height, because Update
 		// subtracts addPointY from the screen y.
 		if(InzibleName=="パンダ"||InzibleName=="ラブレター")
@@ -41,6 +40,7 @@ public class Inzible_HP_Gauge : MonoBehaviour
 				monsterPos.y = monsterPos.y-addPointY+correctPos;
 			}		
 			
+			hitPointMax=gameObject.GetComponent<Enemy_StatusKeeper>().max_hp;
 			hitPoint=gameObject.GetComponent<Enemy_StatusKeeper>().hp;
 			if(hitPoint<0.0f)
 			{

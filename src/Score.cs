@@ -677,7 +677,7 @@ public class Score : MonoBehaviour {
 			// previous frame.
 			while(cnt!=player_count){
 			for(int i=0;i<player_count;i++){
-				if(cnt == rankNumber[i]){
+				if(i == rankNumber[cnt]){
 					// Rank index 0 (first place, tied firsts included) is enlarged and tinted with
 					// a random colour each frame.
 					if(rankNumber2[cnt] == 0){

@@ -15,9 +15,9 @@ public class SetStatus : MonoBehaviour
 		game_data = gameObject.AddComponent<GameData> ();
 		//gameDataの情報を見てスクリプトを配置する処理
 		if (game_data.load_type () == 0) {
-			gameObject.AddComponent<ShotStatus> ();
+			gameObject.AddComponent<ShotStatus> ().net_flag = true;
 		} else {
-			gameObject.AddComponent<BladerStatus> ();
+			gameObject.AddComponent<BladerStatus> ().net_flag = true;
 		}
 		// This component removes itself once the class script is chosen, so the choice runs only
 		// once.
