@@ -117,6 +117,8 @@ public static partial class Scenes {
 	// behind, the tail's spikes (tagged TailePoint) driven down 9.5 to 13 ahead by the knife.
 	static void PandaStage(){
 		GameObject boss = Boss("Panda", "パンダ");
+		// Its view keeps its Transform in step (Unity's default observed), so a guest's Panda stands where the host's does.
+		boss.GetComponent<NetworkView>().observed = boss.transform;
 		PandaAniaton animation = boss.AddComponent<PandaAniaton>();
 		animation.animator = boss.GetComponent<Animator>();
 		Panda_AI ai = boss.AddComponent<Panda_AI>();
