@@ -239,7 +239,8 @@ namespace UnityEngine {
 		}
 
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords){
-			Record("DrawTexture", position, Name(image) + " uv " + texCoords);
+			// Texture coordinates are fractions (a cell of a strip of digits, say), so they print as such.
+			Record("DrawTexture", position, Name(image) + string.Format(System.Globalization.CultureInfo.InvariantCulture, " uv ({0:0.##}, {1:0.##}, {2:0.##}x{3:0.##})", texCoords.x, texCoords.y, texCoords.width, texCoords.height));
 		}
 
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend){
