@@ -17,9 +17,11 @@ public sealed class Peer : IDisposable {
 		return 16000 + Random.Shared.Next(600) * 20;
 	}
 
-	public Peer(string scene, int ports){
+	/// <summary>Starts the program at the scene; prefs are lines of its prefs file (key, tab, i or s, tab, value).</summary>
+	public Peer(string scene, int ports, params string[] prefs){
+		File.WriteAllLines(this.prefs, prefs);
 		ProcessStartInfo start = new ProcessStartInfo("dotnet");
-		foreach (string arg in new string[] { typeof(Scenes).Assembly.Location, "--scene", scene, "--prefs", prefs, "--port-offset", ports.ToString() }) {
+		foreach (string arg in new string[] { typeof(Scenes).Assembly.Location, "--scene", scene, "--prefs", this.prefs, "--port-offset", ports.ToString() }) {
 			start.ArgumentList.Add(arg);
 		}
 		start.RedirectStandardInput = true;
