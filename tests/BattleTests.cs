@@ -5,23 +5,10 @@ using UnityEngine;
 using Xunit;
 
 public class BattleTests {
-	/// <summary>A stage as the solo menus leave it (OnePlay, connected and Player_number 0), with the chosen weapon
-	/// (0 gunner, 1 blader), one second in: the player A has spawned at the origin, the boss stands 25 ahead.</summary>
-	static Game Stage(string scene, int type){
-		Game game = new Game(scene);
-		PlayerPrefs.SetInt("type", type);
-		game.Do("wait 1");
-		return game;
-	}
-
 	static GameObject Player { get { return GameObject.Find("A"); } }
 	static Player_Status Status { get { return Player.GetComponent<Player_Status>(); } }
 	static Enemy_StatusKeeper Boss { get { return GameObject.FindWithTag("EnemyBase").GetComponent<Enemy_StatusKeeper>(); } }
 	static Score Score { get { return GameObject.FindWithTag("Score").GetComponent<Score>(); } }
-
-	static bool Drawn(string what){
-		return Engine.Draws().Exists(d => d.Contains(what));
-	}
 
 	/// <summary>What a bullet of player 1 sends on hitting the part (Player_Attack_Send_Damage).</summary>
 	static void Blow(string part, float damage){
@@ -32,13 +19,6 @@ public class BattleTests {
 	/// <summary>What a boss's armed hitbox sends the player it touches.</summary>
 	static void Hurt(float damage){
 		Player.SendMessage("getDamage", damage);
-	}
-
-	static bool Until(Func<bool> condition, float seconds){
-		for (int frame = 0; frame < seconds * 60 && !condition(); frame++) {
-			Engine.Step();
-		}
-		return condition();
 	}
 
 	// ---- one test a job ----
@@ -59,17 +39,17 @@ public class BattleTests {
 		Assert.Equal(0, overlay.explain_state);
 		game.Do("wait 1");
 		Assert.Equal(1, overlay.explain_state);
-		Assert.True(Drawn("ready_UI_ready"));
+		Assert.True(Game.Drawn("ready_UI_ready"));
 		game.Do("wait 1");
-		Assert.True(Drawn("ready_UI_go"));
+		Assert.True(Game.Drawn("ready_UI_go"));
 		game.Do("wait 2.1");
 		Assert.Null(GameObject.Find("StartPlayUI"));
 	}
 
 	[Fact]
 	public void GunnerFiresOneShotAPressThatHitsAndAPinchZooms(){
-		Game game = Stage("PandaStage", 0);
-		Assert.True(Drawn("gunner_reticle"));
+		Game game = Game.Stage("PandaStage", 0);
+		Assert.True(Game.Drawn("gunner_reticle"));
 		game.Do("press 50 50", "wait 1", "release", "wait 3");
 		Assert.Single(game.log.FindAll(line => line == "[audio] G_shot_02 on A"));
 		Assert.Equal(1790, Boss.hp);
@@ -83,21 +63,21 @@ public class BattleTests {
 
 	[Fact]
 	public void BladerSlashHitsOnlyWhenTheBossIsInReachAndInFront(){
-		Game game = Stage("PandaStage", 1);
-		Assert.True(Drawn("blader_slash_UI_InRange"));
+		Game game = Game.Stage("PandaStage", 1);
+		Assert.True(Game.Drawn("blader_slash_UI_InRange"));
 		game.Do("press 30 50", "move 70 50", "release", "wait 1");
 		Assert.Contains("[audio] B_slash_03 on A", game.log);
 		float hit = Boss.hp;
 		Assert.InRange(hit, 1790, 1792);
 		game.Do("heading 180", "wait 3");
-		Assert.True(Drawn("blader_slash_UI_OutRange"));
+		Assert.True(Game.Drawn("blader_slash_UI_OutRange"));
 		game.Do("press 30 50", "move 70 50", "release", "wait 1");
 		Assert.Equal(hit, Boss.hp);
 	}
 
 	[Fact]
 	public void HeadingTurnsAndTiltPitchesThePlayer(){
-		Game game = Stage("NimdaStage", 0);
+		Game game = Game.Stage("NimdaStage", 0);
 		game.Do("heading 90", "tilt 30", "wait 3");
 		Vector3 angles = Player.transform.eulerAngles;
 		Assert.InRange(angles.y, 75, 90);
@@ -106,11 +86,11 @@ public class BattleTests {
 
 	[Fact]
 	public void WalkingPastOneHundredFiftyPowersUpForTenSecondsAndTheGunFiresAFanAtOneAndAHalf(){
-		Game game = Stage("NimdaStage", 0);
+		Game game = Game.Stage("NimdaStage", 0);
 		Boss.gameObject.GetComponent<AI_Base>().enabled = false;
 		game.Do("heading 180", "wait 5");
 		Vector3 start = Player.transform.position;
-		for (int steps = 0; steps < 60 && !Until(() => Drawn("stateup"), 0.4f); steps++) {
+		for (int steps = 0; steps < 60 && !Game.Until(() => Game.Drawn("stateup"), 0.4f); steps++) {
 			game.Do("step");
 		}
 		float up_at = Time.time;
@@ -128,7 +108,7 @@ public class BattleTests {
 		game.Do("click 50 50", "wait 4");
 		Assert.Equal(3 * 15 - 3, 400 - body.parts_hp - arm.parts_hp);
 
-		Assert.True(Until(() => !Drawn("stateup"), 10.5f - (Time.time - up_at)));
+		Assert.True(Game.Until(() => !Game.Drawn("stateup"), 10.5f - (Time.time - up_at)));
 		Assert.InRange(Time.time - up_at, 9.9f, 10.2f);
 		Hurt(10);
 		Assert.Equal(90, Status.hp);
@@ -136,16 +116,16 @@ public class BattleTests {
 
 	[Fact]
 	public void HitsFlashAndColourTheGaugeThenDeathShowsGameOverThenTitle(){
-		Game game = Stage("PandaStage", 0);
+		Game game = Game.Stage("PandaStage", 0);
 		Hurt(30);
 		game.Do("wait 0.1");
-		Assert.True(Drawn("Player_damage"));
-		Assert.True(Drawn("HP_gauge_yellow"));
+		Assert.True(Game.Drawn("Player_damage"));
+		Assert.True(Game.Drawn("HP_gauge_yellow"));
 		Assert.Contains("[vibrate]", game.log);
 		Hurt(70);
 		game.Do("wait 0.1");
 		Assert.Equal("dead", Player.tag);
-		Assert.True(Drawn("gameover_txt"));
+		Assert.True(Game.Drawn("gameover_txt"));
 		Assert.Equal(1, Score.deadCount);
 		game.Do("wait 3");
 		Assert.Contains("[audio] gameover on gameoverSE", game.log);
@@ -155,7 +135,7 @@ public class BattleTests {
 
 	[Fact]
 	public void BossTakesDamageTimesTheComboWithHeatAndBanners(){
-		Game game = Stage("NimdaStage", 0);
+		Game game = Game.Stage("NimdaStage", 0);
 		float[] factors = { 1, 1.2f, 1.5f, 1.2f };
 		foreach (float factor in factors) {
 			float before = Boss.hp;
@@ -168,17 +148,17 @@ public class BattleTests {
 		Blow("Body", 10);
 		Assert.Equal(rested - 10, Boss.hp, 3);
 		Assert.Equal(50, Boss.heatpoint[0]);
-		Assert.False(Drawn("enemy_life75"));
+		Assert.False(Game.Drawn("enemy_life75"));
 		Boss.hp = Boss.max_hp * 0.75f + 5;
 		game.Do("wait 1");
 		Blow("Body", 10);
 		game.Do("wait 0.1");
-		Assert.True(Drawn("enemy_life75"));
+		Assert.True(Game.Drawn("enemy_life75"));
 	}
 
 	[Fact]
 	public void APartPassesDamageLessItsCutAndBreaksIntoASofterRearmedPart(){
-		Game game = Stage("NimdaStage", 0);
+		Game game = Game.Stage("NimdaStage", 0);
 		Enemy_Parts_Damage arm = GameObject.Find("Arm").GetComponent<Enemy_Parts_Damage>();
 		Blow("Arm", 10);
 		Assert.Equal(1792, Boss.hp, 3);
@@ -201,18 +181,18 @@ public class BattleTests {
 
 	[Fact]
 	public void ABlowToExactlyZeroClearsWithTheSoloGradeAndTweetThenRequestsClear(){
-		Game game = Stage("LoveLetterStage", 0);
+		Game game = Game.Stage("LoveLetterStage", 0);
 		Boss.hp = 10;
 		game.Do("click 50 50", "wait 4");
 		Assert.True(Score.end_flag);
 		game.Do("wait 1.2");
 		Assert.Null(GameObject.FindWithTag("EnemyBase"));
 		game.Do("wait 0.5");
-		Assert.True(Drawn("clear_UI_2"));
+		Assert.True(Game.Drawn("clear_UI_2"));
 		game.Do("wait 2");
-		Assert.True(Drawn("ScoreWindow_solo"));
+		Assert.True(Game.Drawn("ScoreWindow_solo"));
 		game.Do("wait 5");
-		Assert.True(Drawn("Score_S"));
+		Assert.True(Game.Drawn("Score_S"));
 		int point = Score.point[0];
 		Assert.Equal(0, point % 100);
 		Assert.InRange(point, 14000, 14400);
@@ -225,12 +205,12 @@ public class BattleTests {
 
 	[Fact]
 	public void QuitDialogNoResumesYesStopsTheCameraAndLeaves(){
-		Game game = Stage("PandaStage", 0);
+		Game game = Game.Stage("PandaStage", 0);
 		game.Do("click 95 8", "wait 0.1");
-		Assert.True(Drawn("Discontinuation_UI_txt"));
+		Assert.True(Game.Drawn("Discontinuation_UI_txt"));
 		Assert.False(Player.GetComponent<ServerPlayer>().attack_flag);
 		game.Do("click 67 54", "wait 0.1");
-		Assert.False(Drawn("Discontinuation_UI_txt"));
+		Assert.False(Game.Drawn("Discontinuation_UI_txt"));
 		Assert.True(Player.GetComponent<ServerPlayer>().attack_flag);
 		game.Do("click 95 8", "wait 0.1", "click 32 54", "wait 1.5");
 		Assert.Contains("[webcam] off", game.log);
@@ -239,18 +219,18 @@ public class BattleTests {
 
 	[Fact]
 	public void TheArrowPointsToABossOutOfViewAndBlinksAfterThreeSeconds(){
-		Game game = Stage("PandaStage", 0);
-		Assert.False(Drawn("arrow_UI"));
+		Game game = Game.Stage("PandaStage", 0);
+		Assert.False(Game.Drawn("arrow_UI"));
 		game.Do("heading 90", "wait 2");
 		Assert.Contains("DrawTexture (1056, 432, 192x216) arrow_UI rotated 180 depth 1", Engine.Draws());
 		game.Do("wait 1.5");
-		Assert.True(Until(() => Engine.Draws().Exists(d => d.Contains("arrow_UI rgba(")), 1));
-		Assert.False(Drawn("player_icon"));
+		Assert.True(Game.Until(() => Engine.Draws().Exists(d => d.Contains("arrow_UI rgba(")), 1));
+		Assert.False(Game.Drawn("player_icon"));
 	}
 
 	[Fact]
 	public void TheWebcamShowsOnACube138AheadAndTheLightFollows(){
-		Game game = Stage("LoveLetterStage", 1);
+		Game game = Game.Stage("LoveLetterStage", 1);
 		Assert.Contains("[webcam] on", game.log);
 		Transform cube = GameObject.Find("Cameara_Cube(Clone)").transform;
 		Assert.Equal(Player.transform, cube.parent);
@@ -263,7 +243,7 @@ public class BattleTests {
 
 	[Fact]
 	public void GameOverComesWhenThePlayersStatusUpdatesBeforeAllPlayerStatus(){
-		Game game = Stage("PandaStage", 0);
+		Game game = Game.Stage("PandaStage", 0);
 		UnityEngine.Object.Destroy(GameObject.Find("AllPlayerStatus"));
 		game.Do("wait 0.1");
 		new GameObject("AllPlayerStatus").AddComponent<AllPlayerStatus>();
@@ -274,7 +254,7 @@ public class BattleTests {
 
 	[Fact]
 	public void FlinchesGoSmallSmallBigAndPileInitRearmsThem(){
-		Game game = Stage("PandaStage", 0);
+		Game game = Game.Stage("PandaStage", 0);
 		Panda_AI panda = Boss.gameObject.GetComponent<Panda_AI>();
 		Panda_AI.Move_Type[] flinches = { Panda_AI.Move_Type.FLINCH, Panda_AI.Move_Type.FLINCH, Panda_AI.Move_Type.BIG_FLINCH };
 		foreach (Panda_AI.Move_Type flinch in flinches) {
@@ -289,29 +269,29 @@ public class BattleTests {
 			Assert.True(Boss.pile_flag);
 			Blow("Body", 10);
 			Assert.Equal(0, Boss.pile_damage);
-			Assert.True(Until(() => !Boss.pile_flag, 6));
+			Assert.True(Game.Until(() => !Boss.pile_flag, 6));
 		}
 		Assert.Equal(3, Boss.pile_Damage_count);
 	}
 
 	[Fact]
 	public void SoloGradeNeedsMoreThanEachLimit(){
-		Game game = Stage("NimdaStage", 0);
+		Game game = Game.Stage("NimdaStage", 0);
 		Boss.hp = 10;
 		Blow("Body", 10);
-		Assert.True(Until(() => Drawn("Score_"), 9));
+		Assert.True(Game.Until(() => Game.Drawn("Score_"), 9));
 		int[] points = { 12001, 12000, 10000, 8000, 6001, 6000 };
 		string[] grades = { "Score_S", "Score_A", "Score_B", "Score_C", "Score_C", "Score_D" };
 		for (int i = 0; i < points.Length; i++) {
 			Score.point[0] = points[i];
 			game.Do("wait 0.05");
-			Assert.True(Drawn(grades[i]), points[i] + " gives " + grades[i]);
+			Assert.True(Game.Drawn(grades[i]), points[i] + " gives " + grades[i]);
 		}
 	}
 
 	[Fact]
 	public void AStepNeedsSixJoltsPastTheThresholdThenMovesAheadAndHeals(){
-		Game game = Stage("NimdaStage", 0);
+		Game game = Game.Stage("NimdaStage", 0);
 		Hurt(20);
 		game.Do("wait 1");
 		Engine.Accelerate(Enumerable.Repeat(new Vector3(0, 0, 0.04f), 30));
@@ -325,7 +305,7 @@ public class BattleTests {
 
 	[Fact]
 	public void TheShieldGuardsHitsDrainsAndBreaksForFourSeconds(){
-		Game game = Stage("PandaStage", 1);
+		Game game = Game.Stage("PandaStage", 1);
 		game.Do("press 10 90", "wait 0.5");
 		for (int hit = 0; hit < 4; hit++) {
 			Hurt(10);
@@ -338,8 +318,8 @@ public class BattleTests {
 		Assert.Contains("[audio] shield_break on shield_breakSE", game.log);
 		Hurt(10);
 		Assert.Equal(90, Status.hp);
-		Assert.False(Drawn("RepeatButton"));
+		Assert.False(Game.Drawn("RepeatButton"));
 		game.Do("wait 4");
-		Assert.True(Drawn("RepeatButton"));
+		Assert.True(Game.Drawn("RepeatButton"));
 	}
 }

@@ -6,14 +6,6 @@ using UnityEngine;
 using Xunit;
 
 public class BossTests {
-	/// <summary>A solo stage one second in, with the chosen weapon (0 gunner, 1 blader).</summary>
-	static Game Stage(string scene, int type = 0){
-		Game game = new Game(scene);
-		PlayerPrefs.SetInt("type", type);
-		game.Do("wait 1");
-		return game;
-	}
-
 	static GameObject Player { get { return GameObject.Find("A"); } }
 	static Player_Status Status { get { return Player.GetComponent<Player_Status>(); } }
 	static GameObject Boss { get { return GameObject.FindWithTag("EnemyBase"); } }
@@ -27,13 +19,6 @@ public class BossTests {
 	}
 
 	static float Distance { get { return Vector3.Distance(Boss.transform.position, Player.transform.position); } }
-
-	static bool Until(Func<bool> condition, float seconds){
-		for (int frame = 0; frame < seconds * 60 && !condition(); frame++) {
-			Engine.Step();
-		}
-		return condition();
-	}
 
 	static void Blows(int count){
 		for (int i = 0; i < count; i++) {
@@ -50,14 +35,14 @@ public class BossTests {
 
 	[Fact]
 	public void PandaWalksToAFarPlayerClawsANearOneAndLashesItsTailOnceAtOneBehind(){
-		Game game = Stage("PandaStage");
+		Game game = Game.Stage("PandaStage");
 		Panda_AI panda = Boss.GetComponent<Panda_AI>();
 		Place(25);
 		panda.state = Panda_AI.Move_Type.SEARCH;
 		game.Do("wait 0.1");
 		Assert.Equal(Panda_AI.Move_Type.ROTATAION, panda.state);
 		Assert.Equal(Panda_AI.Move_Type.MOVE, panda.after_state);
-		Assert.True(Until(() => panda.state == Panda_AI.Move_Type.MOVE, 2.5f));
+		Assert.True(Game.Until(() => panda.state == Panda_AI.Move_Type.MOVE, 2.5f));
 		game.Do("wait 2.38");
 		Assert.Equal(19, Distance, 1);
 
@@ -81,21 +66,21 @@ public class BossTests {
 
 	[Fact]
 	public void NimdaRoarsAtAFarPlayerThenRushesANearOneAndFacesOneBehind(){
-		Game game = Stage("NimdaStage");
+		Game game = Game.Stage("NimdaStage");
 		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
 		Place(60);
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.NORMAL, 4));
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.MOVE, 6));
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 1));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.NORMAL, 4));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.MOVE, 6));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 1));
 		Assert.InRange(Distance, 49.5f, 50);
 
 		// Behind at 30: it turns toward the player and threatens, then rushes ahead; its head meets the player once.
 		Place(-30);
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.THREAT, 3));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.THREAT, 3));
 		Assert.InRange(Vector3.Angle(Boss.transform.forward, Player.transform.position - Boss.transform.position), 0, 90);
 		Place(30);
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.RUSH_ATTACK, 2.2f));
-		Assert.True(Until(() => Status.hp < 100, 4));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.RUSH_ATTACK, 2.2f));
+		Assert.True(Game.Until(() => Status.hp < 100, 4));
 		Assert.Equal(Nimda_AI.Motion_Type.STANDARD, nimda.state);
 		game.Do("wait 1");
 		Assert.Equal(90, Status.hp);
@@ -109,7 +94,7 @@ public class BossTests {
 
 	[Fact]
 	public void LoveLetterPunchesANearPlayerTeleportsFromAFarOneAndWaitsForOneBehind(){
-		Game game = Stage("LoveLetterStage");
+		Game game = Game.Stage("LoveLetterStage");
 		Love_AI love = Boss.GetComponent<Love_AI>();
 		Animator animator = Boss.GetComponent<Animator>();
 		// What it picks each frame its animator stands in "Stand"; the first call takes the target, the next frame
@@ -153,7 +138,7 @@ public class BossTests {
 
 	[Fact]
 	public void PandaWaitsLongerTheHealthierItIs(){
-		Game game = Stage("PandaStage");
+		Game game = Game.Stage("PandaStage");
 		Panda_AI panda = Boss.GetComponent<Panda_AI>();
 		float[] fractions = { 0.7f, 0.6999f, 0.35f, 0.3499f };
 		float[] waits = { 2.6f, 1.3f, 1.3f, 0 };
@@ -162,9 +147,9 @@ public class BossTests {
 			Keeper.hp = Keeper.max_hp * fractions[i];
 			game.Do("wait 0.1");
 			Boss.SendMessage("setFlinch");
-			Assert.True(Until(() => panda.state != Panda_AI.Move_Type.FLINCH && panda.state != Panda_AI.Move_Type.STANDARD, 2.5f));
+			Assert.True(Game.Until(() => panda.state != Panda_AI.Move_Type.FLINCH && panda.state != Panda_AI.Move_Type.STANDARD, 2.5f));
 			float start = Time.time;
-			Until(() => panda.state != Panda_AI.Move_Type.WAIT_ATTACK, 3);
+			Game.Until(() => panda.state != Panda_AI.Move_Type.WAIT_ATTACK, 3);
 			Assert.Equal(waits[i], Time.time - start, 1);
 		}
 	}
@@ -178,7 +163,7 @@ public class BossTests {
 	[InlineData("NimdaStage", 92.5f, true)]
 	[InlineData("LoveLetterStage", 92.5f, true)]
 	public void BossesWarpNextToATargetTooNearOrTooFar(string scene, float distance, bool warps){
-		Game game = Stage(scene);
+		Game game = Game.Stage(scene);
 		AI_Base ai = Boss.GetComponent<AI_Base>();
 		Boss.SendMessage("setFlinch");
 		Place(distance);
@@ -192,7 +177,7 @@ public class BossTests {
 
 	[Fact]
 	public void FiveBulletsDestroyATornado(){
-		Game game = Stage("NimdaStage");
+		Game game = Game.Stage("NimdaStage");
 		GameObject tolnade = (GameObject)UnityEngine.Object.Instantiate(Boss.GetComponent<Nimda_AI>().Tolnade_Object[0], new Vector3(0, 0, 6), Quaternion.identity);
 		tolnade.GetComponent<Tolnade_Script>().enabled = false;
 		for (int shot = 0; shot < 4; shot++) {
@@ -211,10 +196,10 @@ public class BossTests {
 	[InlineData(0)]
 	[InlineData(1)]
 	public void BelowFortyPercentTheBarrierStopsAttacksTenSecondsThenTheLaserShows(int type){
-		Game game = Stage("NimdaStage", type);
+		Game game = Game.Stage("NimdaStage", type);
 		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
 		Keeper.hp = 700;
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.REFLECT, 5));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.REFLECT, 5));
 		float raised = Time.time;
 		Action attack = () => game.Do(type == 0 ? new[] { "click 50 50", "wait 4" } : new[] { "press 30 50", "move 70 50", "release", "wait 1" });
 		attack();
@@ -222,7 +207,7 @@ public class BossTests {
 		Assert.Contains("[audio] reflect on reflectSE", game.log);
 		Assert.NotNull(GameObject.Find("Charge(Clone)"));
 
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.RAZER_BEAM, 10));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.RAZER_BEAM, 10));
 		Assert.Equal(10, Time.time - raised, 1);
 		// The laser shows while the animator plays RAZER_BEAM, and goes off with the beam's end.
 		GameObject razer = GameObject.FindWithTag("RazerObject");
@@ -231,7 +216,7 @@ public class BossTests {
 		Assert.True(GameObject.Find("pPlane1").GetComponent<Renderer>().enabled);
 		attack();
 		Assert.True(Keeper.hp < 700);
-		Assert.True(Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 2.2f));
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 2.2f));
 		Assert.False(GameObject.Find("pPlane2").GetComponent<Renderer>().enabled);
 		Assert.False(razer.GetComponent<Enemy_Attack_Direct>().attack_flag);
 		NoErrors(game);
@@ -243,19 +228,19 @@ public class BossTests {
 	[InlineData("NimdaStage", 3, 2.1f)]
 	[InlineData("NimdaStage", 1, 4.03f)]
 	public void AFlinchLastsItsTimeThenPileInitRearmsIt(string scene, int count, float seconds){
-		Game game = Stage(scene);
+		Game game = Game.Stage(scene);
 		Keeper.pile_Damage_count = count;
 		Blows(11);
 		game.Do("wait 0.1");
 		Assert.True(Keeper.pile_flag);
 		float start = Time.time;
-		Assert.True(Until(() => !Keeper.pile_flag, 6));
+		Assert.True(Game.Until(() => !Keeper.pile_flag, 6));
 		Assert.InRange(Time.time - start + 0.1f, seconds - 0.05f, seconds + 0.05f);
 	}
 
 	[Fact]
 	public void LoveLettersFlinchPutsOutItsBeamAndItsClipEndsThePile(){
-		Game game = Stage("LoveLetterStage");
+		Game game = Game.Stage("LoveLetterStage");
 		Assert.False(GameObject.Find("beam6").GetComponent<Renderer>().enabled);
 		Boss.SendMessage("Beam_Attack");
 		Assert.True(GameObject.Find("beam6").GetComponent<Renderer>().enabled);

@@ -9,10 +9,6 @@ public class LessonTests {
 	static GameObject Player { get { return GameObject.Find("ClientPlayer"); } }
 	static TutorialString Messages { get { return Player.GetComponent<TutorialString>(); } }
 
-	static bool Drawn(string what){
-		return Engine.Draws().Exists(d => d.Contains(what));
-	}
-
 	/// <summary>Reads the messages as a user does: a click shows the whole step, which moves on a second later.</summary>
 	static void Read(Game game){
 		for (int i = 0; i < 10 && !Messages.endFlag(); i++) {
@@ -53,7 +49,7 @@ public class LessonTests {
 
 		Read(game);
 		game.Do("wait 0.5");
-		Assert.True(Drawn("DrawTexture (0, 0, 1920x1080)"));
+		Assert.True(Game.Drawn("DrawTexture (0, 0, 1920x1080)"));
 		Assert.DoesNotContain(Back, game.log);
 		game.Do("wait 0.6");
 		Assert.Contains("[webcam] off", game.log);
@@ -67,7 +63,7 @@ public class LessonTests {
 		BladerScene lesson = Player.GetComponent<BladerScene>();
 		string[] slash = { "press 30 50", "move 70 50", "release", "wait 1" };
 		Read(game);
-		Assert.True(Drawn("blader_slash_UI_InRange"));
+		Assert.True(Game.Drawn("blader_slash_UI_InRange"));
 		game.Do(slash);
 		Gone(lesson.first_mission_object);
 		Assert.Contains("[audio] damage03 on AudioPre(Clone)", game.log);
@@ -82,7 +78,7 @@ public class LessonTests {
 
 		Assert.False(lesson.blader_status.enabled);
 		Read(game);
-		Assert.True(lesson.blader_status.enabled && Drawn("stateup"));
+		Assert.True(lesson.blader_status.enabled && Game.Drawn("stateup"));
 		foreach (string heading in new string[] { "heading 270", "heading 0", "heading 90" }) {
 			game.Do(heading, "wait 3");
 			game.Do(slash);
@@ -112,7 +108,7 @@ public class LessonTests {
 
 		Read(game);
 		game.Do("heading 0", "wait 3");
-		Assert.True(Drawn("stateup"));
+		Assert.True(Game.Drawn("stateup"));
 		int shots = game.log.FindAll(line => line.StartsWith("[audio] G_shot_02")).Count;
 		game.Do("click 50 50", "wait 4.5");
 		Assert.Equal(shots + 1, game.log.FindAll(line => line.StartsWith("[audio] G_shot_02")).Count);

@@ -7,10 +7,6 @@ public class MenuTests {
 		return game.log.Contains("[scene] " + level);
 	}
 
-	static bool Drawn(string what){
-		return Engine.Draws().Any(draw => draw.Contains(what));
-	}
-
 	/// <summary>Whether the picture fills the screen at the centre of the carousel.</summary>
 	static bool Centred(string picture){
 		return Engine.Draws().Any(draw => (draw.StartsWith("DrawTexture (0, 0,") || draw.StartsWith("DrawTexture (-0, 0,")) && draw.Contains(picture));
@@ -47,7 +43,7 @@ public class MenuTests {
 		GameObject panda = GameObject.Find("panda.Mothon");
 		Assert.Equal(-9.6f, panda.transform.position.z, 3);
 		Assert.True(panda.GetComponent<Animator>().GetBool("Select_Flug"));
-		Assert.True(Drawn("Inzible_Name_panda"));
+		Assert.True(Game.Drawn("Inzible_Name_panda"));
 		game.Do("click 50 50", "wait 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("stage"));
 		game.Do("wait 1");
@@ -110,7 +106,7 @@ public class MenuTests {
 		PlayerPrefs.SetInt("OnePlay", 1);
 		PlayerPrefs.SetInt("Player_number", 2);
 		team.Do("wait 0.1");
-		Assert.True(Drawn("HP_gauge_P3"));
+		Assert.True(Game.Drawn("HP_gauge_P3"));
 	}
 
 	[Fact]
@@ -181,8 +177,8 @@ public class MenuTests {
 			Engine.SetScreen(1024, 768);
 			Window_Ratio.init();
 			game.Do("wait 0.1");
-			Assert.True(Drawn("clear_UI_end_4_3"));
-			Assert.True(Drawn("background_img_4_3"));
+			Assert.True(Game.Drawn("clear_UI_end_4_3"));
+			Assert.True(Game.Drawn("background_img_4_3"));
 		} finally {
 			Engine.SetScreen(1920, 1080);
 			Window_Ratio.init();

@@ -69,10 +69,6 @@ public class TeamTests {
 		return number;
 	}
 
-	static bool Drawn(string what){
-		return Engine.Draws().Exists(d => d.Contains(what));
-	}
-
 	[Fact]
 	public void TwoPlayersSeeEachOtherReviveOneAnotherAndReachTheTeamScoreAndClearTogether(){
 		int ports = Peer.Ports();
@@ -102,10 +98,10 @@ public class TeamTests {
 		Assert.Equal(100, mine.GetComponent<Player_Status>().hp);
 
 		// The host walks on and powers up: its overlay shows here, not on the guest's screen.
-		for (int steps = 0; steps < 60 && !Drawn("stateup"); steps++) {
+		for (int steps = 0; steps < 60 && !Game.Drawn("stateup"); steps++) {
 			game.Do("step", "wait 0.6");
 		}
-		Assert.True(Drawn("stateup"));
+		Assert.True(Game.Drawn("stateup"));
 		Live(() => false, 1);
 		Assert.DoesNotContain(Seen(guest), line => line.Contains("stateup"));
 
@@ -138,10 +134,10 @@ public class TeamTests {
 		GameObject.Find("A").SendMessage("getDamage", 100f);
 		Live(() => false, 1);
 		Assert.Equal("dead", GameObject.Find("A").tag);
-		Assert.False(Drawn("gameover_txt"));
+		Assert.False(Game.Drawn("gameover_txt"));
 		// What the guest's player sends when it falls.
 		Other.SendMessage("sendHp", 0f);
-		Assert.True(Live(() => Drawn("gameover_txt"), 4));
+		Assert.True(Live(() => Game.Drawn("gameover_txt"), 4));
 		Assert.True(Live(() => game.Scene == "TitleScene", 4));
 		guest.Until("[scene] TitleScene");
 	}
