@@ -153,28 +153,8 @@ public class RpcTests {
 
 	/// <summary>Sends an RPC to scene view 1 as guest 1 would.</summary>
 	static void Send(TcpClient guest, string name, params object[] args){
-		MemoryStream rpc = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(rpc);
-		w.Write((byte)2);
-		w.Write(1);
-		w.Write(-1);
-		w.Write(1L);
-		w.Write(name);
-		w.Write((byte)args.Length);
-		foreach (object arg in args) {
-			if (arg is int) {
-				w.Write('i'); w.Write((int)arg);
-			} else if (arg is float) {
-				w.Write('f'); w.Write((float)arg);
-			} else if (arg is string) {
-				w.Write('s'); w.Write((string)arg);
-			} else {
-				w.Write('b'); w.Write((bool)arg);
-			}
-		}
-		BinaryWriter send = new BinaryWriter(guest.GetStream());
-		send.Write((int)rpc.Length);
-		send.Write(rpc.ToArray());
+		byte[] frame = Network.RpcFrame(1, -1, 1, name, args);
+		guest.GetStream().Write(frame, 0, frame.Length);
 	}
 
 	/// <summary>The int argument of each RPC of that name the guest has been sent so far, in order.</summary>

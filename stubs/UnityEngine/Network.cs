@@ -278,10 +278,15 @@ namespace UnityEngine {
 			if (view.id == 0) {
 				return;
 			}
-			Relay(Frame(Rpc, w => {
-				w.Write(local);
+			Relay(RpcFrame(local, target, view.id, name, args), target);
+		}
+
+		/// <summary>An Rpc frame: sender, target, view, name and the arguments, each tagged with its type.</summary>
+		internal static byte[] RpcFrame(int sender, int target, long view, string name, object[] args){
+			return Frame(Rpc, w => {
+				w.Write(sender);
 				w.Write(target);
-				w.Write(view.id);
+				w.Write(view);
 				w.Write(name);
 				w.Write((byte)args.Length);
 				foreach (object arg in args) {
@@ -295,7 +300,7 @@ namespace UnityEngine {
 						w.Write('s'); w.Write(Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture));
 					}
 				}
-			}), target);
+			});
 		}
 
 		// ---- the frame's part: accept, connect, read, sync ----
