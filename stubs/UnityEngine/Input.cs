@@ -114,9 +114,6 @@ namespace UnityEngine {
 			acceleration_frames.Enqueue(reading);
 		}
 
-		/// <summary>Whether a press or release still waits for its frame.</summary>
-		internal static bool Pending { get { return events.Count > 0; } }
-
 		internal static void Reset(){
 			events.Clear();
 			mouse = press_position = Vector3.zero;

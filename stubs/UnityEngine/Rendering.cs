@@ -83,11 +83,6 @@ namespace UnityEngine {
 		public void SetInteger(string name, int value){
 			parameters[name] = value;
 		}
-
-		internal object Parameter(string name){
-			object value;
-			return parameters.TryGetValue(name, out value) ? value : null;
-		}
 	}
 
 	public struct AnimatorStateInfo {
