@@ -86,6 +86,7 @@ public static partial class Scenes {
 	static void NimdaStage(){
 		GameObject boss = Boss("Nimda", "ニムダ");
 		boss.AddComponent<NImdaAnimation>().Nimda_Animator = boss.GetComponent<Animator>();
+		boss.GetComponent<Animator>().runtimeAnimatorController = NimdaController();
 		Nimda_AI ai = boss.AddComponent<Nimda_AI>();
 		boss.GetComponent<NetworkView>().observed = ai;
 		ai.run_spd = 0.2f;
@@ -122,6 +123,8 @@ public static partial class Scenes {
 		PandaAniaton animation = boss.AddComponent<PandaAniaton>();
 		animation.animator = boss.GetComponent<Animator>();
 		Panda_AI ai = boss.AddComponent<Panda_AI>();
+		animation.base_controller = ai.base_controller = PandaController();
+		animation.connected_controller = ai.connected_controller = PandaConnectedController();
 		ai.enemy_status = boss.GetComponent<Enemy_StatusKeeper>();
 		ai.headObject = Hitbox<Panda_head>(boss, "head", new Vector3(0, 0, 0.5f), new Vector3(4, 4, 1));
 		ai.headObject.GetComponent<Panda_head>().base_enemy = boss;
@@ -143,6 +146,7 @@ public static partial class Scenes {
 	// 15, the beam under 30, the rocket punch (the hand grown fourfold) beyond 30. The guard takes bullets aside.
 	static void LoveLetterStage(){
 		GameObject boss = Boss("LoveLetter", "ラブレター");
+		boss.GetComponent<Animator>().runtimeAnimatorController = LoveLetterController();
 		Love_AI ai = boss.AddComponent<Love_AI>();
 		ai.Hand_object = Child(boss, "hand", new Vector3(0, 0, 2));
 		ai.rocket_punch_object = Hitbox<Enemy_Attack_Direct>(ai.Hand_object, "rocket_punch", new Vector3(0, 0, 8), new Vector3(2, 2, 2));

@@ -32,9 +32,6 @@ namespace UnityEngine {
 		public Texture mainTexture;
 	}
 
-	public class RuntimeAnimatorController : Object {
-	}
-
 	public class AsyncOperation {
 	}
 

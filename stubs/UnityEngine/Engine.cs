@@ -70,7 +70,7 @@ namespace UnityEngine {
 			LoadPending();
 		}
 
-		/// <summary>One frame: Start, Update, collisions, network, OnGUI, then deferred destroys and level loads.</summary>
+		/// <summary>One frame: Start, Update, animators, collisions, network, OnGUI, then deferred destroys and level loads.</summary>
 		public static void Step(){
 			Time.time += FrameTime;
 			Time.deltaTime = FrameTime;
@@ -78,6 +78,7 @@ namespace UnityEngine {
 			Input.NextFrame();
 			StartPass();
 			Broadcast("Update", null);
+			Animate();
 			Physics.Step();
 			Network.Poll();
 			StartPass();
@@ -236,6 +237,17 @@ namespace UnityEngine {
 				}
 			}
 			return list;
+		}
+
+		/// <summary>Runs every enabled Animator of the active objects one frame.</summary>
+		static void Animate(){
+			foreach (GameObject go in Live()) {
+				foreach (Component c in go.components.ToArray()) {
+					if (c is Animator && c.Runs) {
+						((Animator)c).Animate();
+					}
+				}
+			}
 		}
 
 		static void StartPass(){
