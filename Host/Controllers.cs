@@ -23,10 +23,10 @@ public static partial class Scenes {
 		return controller.AddTransition(null, "Knock_Out", "Motion_ID", (int)Love_AI.Move_Type.KNOCK_OUT);
 	}
 
-	/// <summary>The claws' clip (Panda_AI's tear_add_time): a swing, the left claw, then the right.</summary>
+	/// <summary>The claws' clip (Panda_AI's tear_add_time): a swing with the left claw, then the right.</summary>
 	static RuntimeAnimatorController Tear(RuntimeAnimatorController controller, string name){
 		controller.AddState(name, 1.08f, true).AddEvent(0, "UseTearSwing");
-		return controller.AddEvent(0.2f, "leftTear", 1).AddEvent(0.5f, "leftTear", 0).AddEvent(0.6f, "rightTear", 1).AddEvent(0.9f, "rightTear", 0);
+		return controller.AddEvent(0, "leftTear", 1).AddEvent(0.4f, "leftTear", 0).AddEvent(0.5f, "rightTear", 1).AddEvent(0.9f, "rightTear", 0);
 	}
 
 	// Panda on the host: PandaAniaton's flags; the flinches and death come from any state.

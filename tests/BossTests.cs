@@ -1,6 +1,5 @@
-// The three bosses on their registered stages: what each picks for a player near, far and behind and what its
-// hitboxes do, then the rules they rest on. The stand-in's Animator has no states and fires no clip events: where a
-// boss acts from an animator state or a clip event, the test sends that method as the state or clip would.
+// The three bosses on their registered stages, their animators running the host's controllers: what each picks for
+// a player near, far and behind and what its hitboxes do, then the rules they rest on.
 using System;
 using UnityEngine;
 using Xunit;
@@ -34,7 +33,7 @@ public class BossTests {
 	// ---- one test a boss ----
 
 	[Fact]
-	public void PandaWalksToAFarPlayerClawsANearOneAndLashesItsTailOnceAtOneBehind(){
+	public void PandaWalksToAFarPlayerAndLashesItsTailOnceAtOneBehind(){
 		Game game = Game.Stage("PandaStage");
 		Panda_AI panda = Boss.GetComponent<Panda_AI>();
 		Place(25);
@@ -57,10 +56,23 @@ public class BossTests {
 		Assert.False(GameObject.Find("taile_base").GetComponent<Collider>().enabled);
 		Assert.Equal(90, Status.hp);
 
+		NoErrors(game);
+	}
+
+	[Fact]
+	public void PandasClawsHurtAPlayerJustInFrontBeforeItWarpsAway(){
+		Game game = Game.Stage("PandaStage");
+		Panda_AI panda = Boss.GetComponent<Panda_AI>();
+		// It turns to the player for 1.5 s, then its claws' clip arms the left hand at once; the warp from a
+		// player this near comes 1.5 s after it is seen.
 		Place(2);
 		panda.state = Panda_AI.Move_Type.SEARCH;
-		game.Do("wait 0.1");
-		Assert.Equal(Panda_AI.Move_Type.TEAR, panda.after_state);
+		Assert.True(Game.Until(() => Status.hp < 100, 2));
+		Assert.Equal(Panda_AI.Move_Type.TEAR, panda.state);
+		Assert.Contains("[audio] tear_swing on tear_swingSE", game.log);
+		game.Do("wait 1");
+		Assert.Equal(90, Status.hp);
+		Assert.Equal(40, Distance, 1);
 		NoErrors(game);
 	}
 
@@ -93,44 +105,20 @@ public class BossTests {
 	}
 
 	[Fact]
-	public void LoveLetterPunchesANearPlayerTeleportsFromAFarOneAndWaitsForOneBehind(){
+	public void LoveLetterTurnsToAPlayerAndRocketPunchesItThenTeleportsNearAFarOne(){
 		Game game = Game.Stage("LoveLetterStage");
-		Love_AI love = Boss.GetComponent<Love_AI>();
-		Animator animator = Boss.GetComponent<Animator>();
-		// What it picks each frame its animator stands in "Stand"; the first call takes the target, the next frame
-		// measures it.
-		Func<float, int> picks = ahead => {
-			Place(ahead);
-			Boss.SendMessage("Stand");
-			Engine.Step();
-			love.skill_lot = 0;
-			love.punch_add_time = 0;
-			Boss.SendMessage("Stand");
-			return animator.GetInteger("Motion_ID");
-		};
-		Assert.Equal((int)Love_AI.Move_Type.PUNCH, picks(10));
-		Assert.Equal((int)Love_AI.Move_Type.TELEPOTATION, picks(45));
-		Assert.Equal(0, picks(-10));
+		// Thirty-two ahead of the player but facing away: it turns, and its rocket punch (the hand grown fourfold)
+		// reaches the player once.
+		Boss.transform.position = Player.transform.position + new Vector3(0, 0, 32);
+		Boss.transform.rotation = Quaternion.identity;
+		Assert.True(Game.Until(() => Status.hp < 100, 8));
+		Assert.InRange(Vector3.Angle(Boss.transform.forward, Player.transform.position - Boss.transform.position), 0, 5);
+		Assert.Contains("rocket_punch_jikkou", game.log);
+		game.Do("wait 2");
+		Assert.Equal(90, Status.hp);
 
-		// The punch clip arms the fist: it hurts the player it meets once, until the clip arms it again.
-		Place(25);
-		Boss.SendMessage("Punch");
-		game.Do("wait 0.1");
-		Place(10);
-		game.Do("wait 0.1");
-		Assert.Equal(90, Status.hp);
-		Place(25);
-		game.Do("wait 0.1");
-		Place(10);
-		game.Do("wait 0.1");
-		Assert.Equal(90, Status.hp);
-		Boss.SendMessage("Punch_end");
-		Boss.SendMessage("Punch");
-		Place(25);
-		game.Do("wait 0.1");
-		Place(10);
-		game.Do("wait 0.1");
-		Assert.Equal(80, Status.hp);
+		Place(45);
+		Assert.True(Game.Until(() => Distance < 41, 6));
 		NoErrors(game);
 	}
 
@@ -195,7 +183,7 @@ public class BossTests {
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
-	public void BelowFortyPercentTheBarrierStopsAttacksTenSecondsThenTheLaserShows(int type){
+	public void BelowFortyPercentTheBarrierStopsAttacksTenSecondsThenTheLaserShowsAndHurts(int type){
 		Game game = Game.Stage("NimdaStage", type);
 		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
 		Keeper.hp = 700;
@@ -207,18 +195,21 @@ public class BossTests {
 		Assert.Contains("[audio] reflect on reflectSE", game.log);
 		Assert.NotNull(GameObject.Find("Charge(Clone)"));
 
+		// The laser shows while the animator plays RAZER_BEAM, and hurts the player who walks into its reach (50).
+		Place(53);
 		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.RAZER_BEAM, 10));
 		Assert.Equal(10, Time.time - raised, 1);
-		// The laser shows while the animator plays RAZER_BEAM, and goes off with the beam's end.
-		GameObject razer = GameObject.FindWithTag("RazerObject");
-		razer.SendMessage("RazerAppear");
-		razer.SendMessage("AttackFlag", true);
-		Assert.True(GameObject.Find("pPlane1").GetComponent<Renderer>().enabled);
+		Assert.True(Game.Until(() => GameObject.Find("pPlane1").GetComponent<Renderer>().enabled, 0.1f));
+		for (int steps = 0; steps < 5 && !Game.Until(() => Status.hp < 100, 0.2f); steps++) {
+			game.Do("step");
+		}
+		Assert.Equal(90, Status.hp, 0);
+		Place(25);
 		attack();
 		Assert.True(Keeper.hp < 700);
 		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.STANDARD, 2.2f));
 		Assert.False(GameObject.Find("pPlane2").GetComponent<Renderer>().enabled);
-		Assert.False(razer.GetComponent<Enemy_Attack_Direct>().attack_flag);
+		Assert.False(GameObject.FindWithTag("RazerObject").GetComponent<Enemy_Attack_Direct>().attack_flag);
 		NoErrors(game);
 	}
 
@@ -239,19 +230,37 @@ public class BossTests {
 	}
 
 	[Fact]
-	public void LoveLettersFlinchPutsOutItsBeamAndItsClipEndsThePile(){
+	public void LoveLettersFlinchClipEndsThePileAndBelowFortyPercentItsBeamShowsForItsClip(){
 		Game game = Game.Stage("LoveLetterStage");
-		Assert.False(GameObject.Find("beam6").GetComponent<Renderer>().enabled);
-		Boss.SendMessage("Beam_Attack");
-		Assert.True(GameObject.Find("beam6").GetComponent<Renderer>().enabled);
-		Assert.True(GameObject.Find("beam_hit").GetComponent<Enemy_Attack_Direct>().attack_flag);
 		Blows(11);
 		game.Do("wait 0.1");
 		Assert.True(Keeper.pile_flag);
-		Assert.False(GameObject.Find("beam0").GetComponent<Renderer>().enabled);
+		float start = Time.time;
+		Assert.True(Game.Until(() => !Keeper.pile_flag, 3));
+		Assert.Equal(2, Time.time - start + 0.1f, 1);
+
+		// The beam needs a player within 30; it shows from its clip's event to the clip's end.
+		Keeper.hp = 700;
+		Assert.True(Game.Until(() => GameObject.Find("beam6").GetComponent<Renderer>().enabled, 1));
+		Assert.True(GameObject.Find("beam_hit").GetComponent<Enemy_Attack_Direct>().attack_flag);
+		Assert.True(Game.Until(() => !GameObject.Find("beam0").GetComponent<Renderer>().enabled, 2));
 		Assert.False(GameObject.Find("beam_hit").GetComponent<Enemy_Attack_Direct>().attack_flag);
-		Boss.SendMessage("checkPile");
-		Assert.False(Keeper.pile_flag);
+		NoErrors(game);
+	}
+
+	// Nimda dies from its standard state (its entry is over at 2.1 s), Love Letter from Stand when it picks no
+	// attack (none for a player at 35).
+	[Theory]
+	[InlineData("PandaStage", "Dead")]
+	[InlineData("NimdaStage", "NIMDA_DEAD")]
+	[InlineData("LoveLetterStage", "Knock_Out")]
+	public void AtNoHpEachBossPlaysItsDeath(string scene, string state){
+		Game game = Game.Stage(scene);
+		Place(35);
+		game.Do("wait 1.5");
+		Keeper.hp = 0;
+		Assert.True(Game.Until(() => Boss.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Base Layer." + state), 1));
+		Assert.Equal(scene == "PandaStage", game.log.Contains("[audio] panda_dead on panda_deadSE"));
 		NoErrors(game);
 	}
 }
