@@ -37,7 +37,7 @@ public class ClientPlayer : Player
 		if (!clear_eable && status.hp > 0) {
 			return_button.update ();
 
-			if (enable_attack) {
+			if (enable_attack && attack_flag) {
 				attack.attackUpdate ();
 				attack_gui.mainUpdate ();
 			}

@@ -119,6 +119,19 @@ public class LessonTests {
 		Assert.Contains(Back, game.log);
 	}
 
+	/// <summary>The x fires at its press, as in battle (Update reads the press before OnGUI); the dialog's no does not.</summary>
+	[Fact]
+	public void TheQuitDialogsNoFiresNoShot(){
+		Game game = new Game("GunnerScene");
+		Read(game);
+		game.Do("click 95 8", "wait 0.5");
+		Assert.True(Game.Drawn("Discontinuation_UI_no"));
+		int shots = game.log.FindAll(line => line.StartsWith("[audio] G_shot_02")).Count;
+		game.Do("click 67 54", "wait 0.5");
+		Assert.True(Game.Drawn("Discontinuation_UI_peke_select"));
+		Assert.Equal(shots, game.log.FindAll(line => line.StartsWith("[audio] G_shot_02")).Count);
+	}
+
 	// ---- the message rules ----
 
 	/// <summary>A click that shows the whole step, then a click on the frame its second runs out.</summary>
