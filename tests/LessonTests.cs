@@ -95,6 +95,7 @@ public class LessonTests {
 		Game game = new Game("GunnerScene");
 		GunnerScene lesson = Player.GetComponent<GunnerScene>();
 		Read(game);
+		Assert.True(Game.Drawn("GUIText \"タッチ!\""));
 		game.Do("click 50 50", "wait 4.5");
 		Gone(lesson.first_mission_object);
 		Assert.NotNull(GameObject.Find("Dead_ParticleNimda(Clone)"));

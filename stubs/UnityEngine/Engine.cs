@@ -153,9 +153,18 @@ namespace UnityEngine {
 			Input.compass.heading = degrees;
 		}
 
-		/// <summary>The GUI draws of the last frame, one line each.</summary>
+		/// <summary>The GUI draws of the last frame, one line each, then each enabled GUIText with its colour.</summary>
 		public static List<string> Draws(){
-			return GUI.last_draws;
+			List<string> draws = new List<string>(GUI.last_draws);
+			foreach (GameObject go in Live()) {
+				foreach (Component c in go.components) {
+					GUIText text = c as GUIText;
+					if (text != null && text.Runs) {
+						draws.Add("GUIText \"" + text.text + "\" " + text.color);
+					}
+				}
+			}
+			return draws;
 		}
 
 		// ---- objects ----
