@@ -57,9 +57,9 @@ public class LobbyTests : IClassFixture<LobbySession> {
 		this.session = session;
 	}
 
-	/// <summary>Types 127.0.0.1 into the four fields of the client lobby and taps Connect.</summary>
+	/// <summary>Types 127.0.0.1 into the four fields of the client lobby, each right after its click, and taps Connect.</summary>
 	internal static void Join(Peer guest){
-		guest.Do("wait 0.5", "click 15 40", "wait 0.1", "type 127", "click 38 40", "wait 0.1", "type 0", "click 61 40", "wait 0.1", "type 0", "click 85 40", "wait 0.1", "type 1", "wait 0.1", "click 35 80");
+		guest.Do("wait 0.5", "click 15 40", "type 127", "click 38 40", "type 0", "click 61 40", "type 0", "click 85 40", "type 1", "click 35 80");
 		guest.Until("[network] connected to 127.0.0.1:");
 	}
 

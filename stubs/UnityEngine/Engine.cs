@@ -120,9 +120,10 @@ namespace UnityEngine {
 			Input.Queue(2, 0, 0);
 		}
 
-		/// <summary>Text typed into the focused TextField ('\b' deletes a character).</summary>
+		/// <summary>Text typed into the focused TextField ('\b' deletes a character), after the presses queued before it.</summary>
 		public static void Type(string text){
-			GUI.typed += text;
+			Input.texts.Enqueue(text);
+			Input.Queue(3, 0, 0);
 		}
 
 		public static void Key(KeyCode key){

@@ -32,8 +32,10 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		// Host events: 0 move, 1 press, 2 release. At most one press or release a frame, so a click spans two frames.
+		// Host events: 0 move, 1 press, 2 release, 3 typed text (the next of texts). At most one press, release or text
+		// a frame, so a click spans two frames and text typed after it reaches the field it focused.
 		static readonly Queue<float[]> events = new Queue<float[]>();
+		internal static readonly Queue<string> texts = new Queue<string>();
 		static Vector3 mouse;
 		static bool held, down, up;
 		internal static Vector3 press_position;
@@ -87,8 +89,12 @@ namespace UnityEngine {
 			frame_keys.Clear();
 			frame_keys.UnionWith(keys_down);
 			keys_down.Clear();
-			while (events.Count > 0 && !down && !up) {
+			while (events.Count > 0 && !down && !up && GUI.typed.Length == 0) {
 				float[] e = events.Dequeue();
+				if (e[0] == 3) {
+					GUI.typed = texts.Dequeue();
+					continue;
+				}
 				if (e[0] == 2) {
 					up = held;
 					held = false;
@@ -116,6 +122,7 @@ namespace UnityEngine {
 
 		internal static void Reset(){
 			events.Clear();
+			texts.Clear();
 			mouse = press_position = Vector3.zero;
 			held = down = up = false;
 			keys_down.Clear();
