@@ -160,7 +160,10 @@ public class TeamTests {
 			return warped;
 		}, 15));
 		host.Dispose();
-		game.Do("wait 11");
+		// The host's player left behind stays the host's: the guest's gauge still reads P2.
+		game.Do("wait 1");
+		Assert.True(Game.Drawn("HP_gauge_P2") && !Game.Drawn("HP_gauge_P1"));
+		game.Do("wait 10");
 		Assert.Equal("disconnected", game.Scene);
 	}
 

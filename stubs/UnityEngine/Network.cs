@@ -106,6 +106,7 @@ namespace UnityEngine {
 		public static int PortOffset { get; set; }
 
 		internal static bool server;
+		// This program's player id; a lost server leaves it as it was, so the others' objects stay theirs.
 		internal static int local;
 		static TcpListener listener;
 		static Peer to_server;
@@ -374,7 +375,6 @@ namespace UnityEngine {
 				Engine.Output("[network] failed to connect to " + peer.where);
 			} else if (peer == to_server) {
 				to_server = null;
-				local = 0;
 				Engine.Output("[network] disconnected from the server");
 				Engine.Broadcast("OnDisconnectedFromServer", why);
 			} else {
