@@ -95,6 +95,7 @@ public class LessonTests {
 		Game game = new Game("GunnerScene");
 		GunnerScene lesson = Player.GetComponent<GunnerScene>();
 		Read(game);
+		Assert.True(Game.Drawn("GUIText \"タッチ!\""));
 		game.Do("click 50 50", "wait 4.5");
 		Gone(lesson.first_mission_object);
 		Assert.NotNull(GameObject.Find("Dead_ParticleNimda(Clone)"));
@@ -117,6 +118,19 @@ public class LessonTests {
 		Read(game);
 		game.Do("wait 1.1");
 		Assert.Contains(Back, game.log);
+	}
+
+	/// <summary>The x fires at its press, as in battle (Update reads the press before OnGUI); the dialog's no does not.</summary>
+	[Fact]
+	public void TheQuitDialogsNoFiresNoShot(){
+		Game game = new Game("GunnerScene");
+		Read(game);
+		game.Do("click 95 8", "wait 0.5");
+		Assert.True(Game.Drawn("Discontinuation_UI_no"));
+		int shots = game.log.FindAll(line => line.StartsWith("[audio] G_shot_02")).Count;
+		game.Do("click 67 54", "wait 0.5");
+		Assert.True(Game.Drawn("Discontinuation_UI_peke_select"));
+		Assert.Equal(shots, game.log.FindAll(line => line.StartsWith("[audio] G_shot_02")).Count);
 	}
 
 	// ---- the message rules ----

@@ -121,9 +121,10 @@ namespace UnityEngine {
 			Input.Queue(2, 0, 0);
 		}
 
-		/// <summary>Text typed into the focused TextField ('\b' deletes a character).</summary>
+		/// <summary>Text typed into the focused TextField ('\b' deletes a character), after the presses queued before it.</summary>
 		public static void Type(string text){
-			GUI.typed += text;
+			Input.texts.Enqueue(text);
+			Input.Queue(3, 0, 0);
 		}
 
 		public static void Key(KeyCode key){
@@ -154,9 +155,18 @@ namespace UnityEngine {
 			Input.compass.heading = degrees;
 		}
 
-		/// <summary>The GUI draws of the last frame, one line each.</summary>
+		/// <summary>The GUI draws of the last frame, one line each, then each enabled GUIText with its colour.</summary>
 		public static List<string> Draws(){
-			return GUI.last_draws;
+			List<string> draws = new List<string>(GUI.last_draws);
+			foreach (GameObject go in Live()) {
+				foreach (Component c in go.components) {
+					GUIText text = c as GUIText;
+					if (text != null && text.Runs) {
+						draws.Add("GUIText \"" + text.text + "\" " + text.color);
+					}
+				}
+			}
+			return draws;
 		}
 
 		// ---- objects ----
