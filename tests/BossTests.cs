@@ -55,7 +55,6 @@ public class BossTests {
 		Assert.Equal(Panda_AI.Move_Type.STANDARD, panda.state);
 		Assert.False(GameObject.Find("taile_base").GetComponent<Collider>().enabled);
 		Assert.Equal(90, Status.hp);
-
 		NoErrors(game);
 	}
 
