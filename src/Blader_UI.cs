@@ -134,6 +134,10 @@ public class Blader_UI : Player_Attack_GUI {
 								gameObject.SendMessage("cutDamgeFlag",true);
 					
 						}
+				}else{
+						// Dragged off the buttons, the guard is lowered as when nothing is held.
+						shield_flag = false;
+						gameObject.SendMessage("cutDamgeFlag",false);
 				}
 		}else{
 				// While recovering, the buttons are drawn at 30% alpha and cannot be pressed. The

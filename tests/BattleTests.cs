@@ -304,7 +304,7 @@ public class BattleTests {
 	}
 
 	[Fact]
-	public void TheShieldGuardsHitsDrainsAndBreaksForFourSeconds(){
+	public void TheShieldGuardsHitsDrainsAndBreaksForFourSecondsAndDropsWhenThePressLeavesIt(){
 		Game game = Game.Stage("PandaStage", 1);
 		game.Do("press 10 90", "wait 0.5");
 		for (int hit = 0; hit < 4; hit++) {
@@ -321,5 +321,8 @@ public class BattleTests {
 		Assert.False(Game.Drawn("RepeatButton"));
 		game.Do("wait 4");
 		Assert.True(Game.Drawn("RepeatButton"));
+		game.Do("release", "press 90 90", "wait 0.5", "move 50 50", "wait 0.5");
+		Hurt(10);
+		Assert.Equal(80, Status.hp);
 	}
 }
