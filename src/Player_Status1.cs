@@ -291,13 +291,12 @@ public class Player_Status1 : MonoBehaviour {
 	private void upHp(){
 		hp += hp_up_point;
 		
-		setHpImage();
-		setDrawHp();
-		
-		// hp is clamped after the gauge target is set, so the target can overshoot full by up to
-		// hp_up_point.
+		// hp is clamped before the gauge target is set, so the target never overshoots full.
 		if(hp > max_hp)
 			hp = max_hp;
+
+		setHpImage();
+		setDrawHp();
 	}
 
 	private void setDrawHp(){
@@ -310,13 +309,14 @@ public class Player_Status1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike Player_Status.setRetry, this leaves the gauge targets unchanged, so the bar stays
-	/// empty until the next hp change.
+	/// As Player_Status.setRetry, this also sets the gauge targets, so the bar refills with hp.
 	/// </summary>
 	private void setRetry(){
 		hp = max_hp;
 		state = 0;
 		gameObject.tag = "MainCamera";
+		setHpImage();
+		setDrawHp();
 	}
 
 	private void setHpImage(){
@@ -332,8 +332,8 @@ public class Player_Status1 : MonoBehaviour {
 
 	[RPC]
 	private void sendHp(float arghp){
-		// state is derived from the previous hp, before the received value is written.
-		setHpImage();
+		// state is derived from the received hp, after it is written.
 		hp = arghp;
+		setHpImage();
 	}
 }
