@@ -317,13 +317,12 @@ public class Player_Status : MonoBehaviour {
 	private void upHp(){
 		hp += hp_up_point;
 
-		setHpImage();
-		setDrawHp();
-		
-		// The clamp comes after the gauge update, so the gauge target can briefly exceed full
-		// until the next change.
+		// The clamp comes before the gauge update, so the gauge target never exceeds full.
 		if(hp > max_hp)
 			hp = max_hp;
+
+		setHpImage();
+		setDrawHp();
 	}
 
 	private void setDrawHp(){
@@ -356,10 +355,9 @@ public class Player_Status : MonoBehaviour {
 
 	[RPC]
 	private void sendHp(float arghp){
-		// The colour is computed from the old hp before the received value is stored, so it lags
-		// one update behind.
-		setHpImage();
+		// The colour is computed from the received hp.
 		hp = arghp;
+		setHpImage();
 	}
 
 	public bool UseAudioGameOver(){
