@@ -332,6 +332,7 @@ public class Panda_AI_new : AI_Base {
             panda_animator.SetInteger("ID", (int)Move_Type.TEAR);
             break;
             case Move_Type.RUSH:
+            rush_now_count = 0;
             panda_animator.SetInteger("ID", (int)Move_Type.RUSH);
             break;
             case Move_Type.TAIL:
