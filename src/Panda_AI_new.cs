@@ -53,8 +53,8 @@ public class Panda_AI_new : AI_Base {
     public float search_size = 60f;
 
     /// <summary>
-    /// Search allows at most this many random walks in a row when no player is in range; the count
-    /// is never reset here.
+    /// Search allows at most this many random walks in a row when no player is in range; the next
+    /// such search stands idle and starts the count again.
     /// </summary>
     public int same_action_count_max = 2;
     private int gunner_count_max_b_s = 3;
@@ -414,6 +414,9 @@ public class Panda_AI_new : AI_Base {
                    {//ターゲットをプレイヤーに向ける
                         initRotation();
                    }
+               }else
+               {
+                   same_action_count = 0;
                }
              }else                                          //初期設定
              {
