@@ -319,7 +319,7 @@ public class Panda_AI_new : AI_Base {
 
     /// <summary>
     /// Called when the turn ends to start the chosen follow-up; TAIL arms the tail base and then
-    /// plays the RUSH animation.
+    /// plays the TAIL animation.
     /// </summary>
     private void endRotation()
     {
@@ -338,7 +338,7 @@ public class Panda_AI_new : AI_Base {
             case Move_Type.TAIL:
             taile_base.collider.enabled = true;
             taile_base.SendMessage("AttackFlag",true);
-            panda_animator.SetInteger("ID", (int)Move_Type.RUSH);
+            panda_animator.SetInteger("ID", (int)Move_Type.TAIL);
             break;
         }
     }
