@@ -393,6 +393,9 @@ public class Panda_AI_new : AI_Base {
         if(feel_state  == 0)
         {
             standardSelect();
+        }else
+        {
+            standardSelect();
         }
     }
     /// <summary>
