@@ -78,7 +78,7 @@ public class Panda_AI_new : AI_Base {
     private int look_count;     //プレイヤーに奇襲しないように
     private int same_action_count;  //同じ動きをしないように・・・
     private int standard_count = 1;
-    private int standard_max_count; //standard数
+    private int standard_max_count = 1; //standard数
     private int standard_now_count;
 
     private bool look_change;   //前のターゲットと新しいターゲットが違かったら出現するエフェクトの為のフラグ
@@ -209,12 +209,12 @@ public class Panda_AI_new : AI_Base {
     #region "__反応してくれるアニメーション設定"
 
     /// <summary>
-    /// A new search runs only after the idle animation has looped standard_count times; the wait
-    /// then set grows when hp is high, e.g. 3 loops at mood 0 and 1 at mood 2.
+    /// A new search runs only after the idle animation has looped standard_max_count times (once at
+    /// first); the wait then set grows when hp is high, e.g. 3 loops at mood 0 and 1 at mood 2.
     /// </summary>
     private void standard()
     {
-        if(standard_count == standard_now_count)
+        if(standard_max_count == standard_now_count)
         {
             Search();
             if(feel_state == 0)
