@@ -197,8 +197,8 @@ public class Panda_AI_new : AI_Base {
             }
         }else if(stateInfo.IsName("Base Layer.RIGHT_ROTAITON") || stateInfo.IsName("Base Layer.LEFT_ROTAITON"))
         {
-            // rotation_flag is set by an animation event and is not cleared here, so turning
-            // continues on every later rotation frame.
+            // rotation_flag is set by an animation event and cleared when the next turn is chosen,
+            // so each turn waits for its own event.
             if(rotation_flag)
             {
                 target_Rotaion();
@@ -307,6 +307,7 @@ public class Panda_AI_new : AI_Base {
     //奇襲の際の回転
     private void initRotation()
     {
+        rotation_flag = false;
         angle = Vector3.Angle(this.gameObject.transform.position - targets.transform.position,this.gameObject.transform.right);
         if(angle > 90)
         {
