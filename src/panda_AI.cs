@@ -914,10 +914,12 @@ public class Panda_AI : AI_Base
 			animator.rotation (1f);
 			Debug.Log ("migi" + angle);
 			rotation_time = Motion_Timer + rotation_add_time;
+			rotation_start_time = Motion_Timer + rotation_add_right_start_time;
 		} else {
 			animator.rotation (-1f);
 			Debug.Log ("hidari" + angle);
 			rotation_time = Motion_Timer + rotation_add_left_time;
+			rotation_start_time = Motion_Timer + rotation_add_left_start_time;
 		}
 	}
 
