@@ -1251,7 +1251,7 @@ public class Panda_AI : AI_Base
 
 
 			if (!animator.animator.GetCurrentAnimatorStateInfo (0).IsName ("Base Layer.RIGHT_ROTATION")) {
-				animator.Connected_rotation (1f);
+				animator.Connected_rotation (angle > 90f ? 1f : -1f);
 			}else{
 				animator.Connected_init();
 			}
