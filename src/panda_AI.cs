@@ -810,6 +810,7 @@ public class Panda_AI : AI_Base
 	/// </summary>
 	void SelectTarget ()
 	{
+		back_target = null;
 		if (feel_state == 0) {
 			standardSelect ();
 		} else if (feel_state == 1) {

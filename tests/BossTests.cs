@@ -141,6 +141,26 @@ public class BossTests {
 		}
 	}
 
+	// Below 70 % hp, within 11 searches one takes the farthest gunner as its target without looking around, and so do
+	// those in the second after it: a player who was behind and is now 25 ahead is charged, not lashed at.
+	[Fact]
+	public void BelowSeventyPercentPandaLashesItsTailOnlyAtAPlayerBehindItNow(){
+		Game game = Game.Stage("PandaStage");
+		Panda_AI panda = Boss.GetComponent<Panda_AI>();
+		Keeper.hp = Keeper.max_hp * 0.6f;
+		game.Do("wait 0.1");
+		Place(-8);
+		for (int search = 0; search < 11; search++) {
+			panda.state = Panda_AI.Move_Type.SEARCH;
+			Engine.Step();
+		}
+		Place(25);
+		panda.state = Panda_AI.Move_Type.SEARCH;
+		Engine.Step();
+		Assert.Equal(Panda_AI.Move_Type.ROTATAION, panda.state);
+		Assert.Equal(Panda_AI.Move_Type.RUSH, panda.after_state);
+	}
+
 	[Theory]
 	[InlineData("PandaStage", 20.5f, true)]
 	[InlineData("PandaStage", 21.5f, false)]
