@@ -53,8 +53,8 @@ public class Panda_AI_new : AI_Base {
     public float search_size = 60f;
 
     /// <summary>
-    /// Search allows at most this many random walks in a row when no player is in range; the count
-    /// is never reset here.
+    /// Search allows at most this many random walks in a row when no player is in range; the next
+    /// such search stands idle and starts the count again.
     /// </summary>
     public int same_action_count_max = 2;
     private int gunner_count_max_b_s = 3;
@@ -78,7 +78,7 @@ public class Panda_AI_new : AI_Base {
     private int look_count;     //プレイヤーに奇襲しないように
     private int same_action_count;  //同じ動きをしないように・・・
     private int standard_count = 1;
-    private int standard_max_count; //standard数
+    private int standard_max_count = 1; //standard数
     private int standard_now_count;
 
     private bool look_change;   //前のターゲットと新しいターゲットが違かったら出現するエフェクトの為のフラグ
@@ -197,8 +197,8 @@ public class Panda_AI_new : AI_Base {
             }
         }else if(stateInfo.IsName("Base Layer.RIGHT_ROTAITON") || stateInfo.IsName("Base Layer.LEFT_ROTAITON"))
         {
-            // rotation_flag is set by an animation event and is not cleared here, so turning
-            // continues on every later rotation frame.
+            // rotation_flag is set by an animation event and cleared when the next turn is chosen,
+            // so each turn waits for its own event.
             if(rotation_flag)
             {
                 target_Rotaion();
@@ -209,12 +209,12 @@ public class Panda_AI_new : AI_Base {
     #region "__反応してくれるアニメーション設定"
 
     /// <summary>
-    /// A new search runs only after the idle animation has looped standard_count times; the wait
-    /// then set grows when hp is high, e.g. 3 loops at mood 0 and 1 at mood 2.
+    /// A new search runs only after the idle animation has looped standard_max_count times (once at
+    /// first); the wait then set grows when hp is high, e.g. 3 loops at mood 0 and 1 at mood 2.
     /// </summary>
     private void standard()
     {
-        if(standard_count == standard_now_count)
+        if(standard_max_count == standard_now_count)
         {
             Search();
             if(feel_state == 0)
@@ -307,6 +307,7 @@ public class Panda_AI_new : AI_Base {
     //奇襲の際の回転
     private void initRotation()
     {
+        rotation_flag = false;
         angle = Vector3.Angle(this.gameObject.transform.position - targets.transform.position,this.gameObject.transform.right);
         if(angle > 90)
         {
@@ -319,7 +320,7 @@ public class Panda_AI_new : AI_Base {
 
     /// <summary>
     /// Called when the turn ends to start the chosen follow-up; TAIL arms the tail base and then
-    /// plays the RUSH animation.
+    /// plays the TAIL animation.
     /// </summary>
     private void endRotation()
     {
@@ -332,12 +333,13 @@ public class Panda_AI_new : AI_Base {
             panda_animator.SetInteger("ID", (int)Move_Type.TEAR);
             break;
             case Move_Type.RUSH:
+            rush_now_count = 0;
             panda_animator.SetInteger("ID", (int)Move_Type.RUSH);
             break;
             case Move_Type.TAIL:
             taile_base.collider.enabled = true;
             taile_base.SendMessage("AttackFlag",true);
-            panda_animator.SetInteger("ID", (int)Move_Type.RUSH);
+            panda_animator.SetInteger("ID", (int)Move_Type.TAIL);
             break;
         }
     }
@@ -392,6 +394,9 @@ public class Panda_AI_new : AI_Base {
         if(feel_state  == 0)
         {
             standardSelect();
+        }else
+        {
+            standardSelect();
         }
     }
     /// <summary>
@@ -413,6 +418,9 @@ public class Panda_AI_new : AI_Base {
                    {//ターゲットをプレイヤーに向ける
                         initRotation();
                    }
+               }else
+               {
+                   same_action_count = 0;
                }
              }else                                          //初期設定
              {

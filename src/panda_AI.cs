@@ -810,6 +810,7 @@ public class Panda_AI : AI_Base
 	/// </summary>
 	void SelectTarget ()
 	{
+		back_target = null;
 		if (feel_state == 0) {
 			standardSelect ();
 		} else if (feel_state == 1) {
@@ -914,10 +915,12 @@ public class Panda_AI : AI_Base
 			animator.rotation (1f);
 			Debug.Log ("migi" + angle);
 			rotation_time = Motion_Timer + rotation_add_time;
+			rotation_start_time = Motion_Timer + rotation_add_right_start_time;
 		} else {
 			animator.rotation (-1f);
 			Debug.Log ("hidari" + angle);
 			rotation_time = Motion_Timer + rotation_add_left_time;
+			rotation_start_time = Motion_Timer + rotation_add_left_start_time;
 		}
 	}
 
@@ -1249,7 +1252,7 @@ public class Panda_AI : AI_Base
 
 
 			if (!animator.animator.GetCurrentAnimatorStateInfo (0).IsName ("Base Layer.RIGHT_ROTATION")) {
-				animator.Connected_rotation (1f);
+				animator.Connected_rotation (angle > 90f ? 1f : -1f);
 			}else{
 				animator.Connected_init();
 			}
