@@ -158,6 +158,7 @@ public class Love_AI : AI_Base
         {
             Love_Animator.SetInteger("Motion_ID", (int)Move_Type.KNOCK_OUT);
             networkView.RPC("SendMotionControlID", RPCMode.Others, (int)Move_Type.KNOCK_OUT);
+            return;
         }
 
         AnimatorStateInfo stateInfo = Love_Animator.GetCurrentAnimatorStateInfo(0); // 基本レイヤーの現在のステートを取得する

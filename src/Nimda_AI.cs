@@ -284,6 +284,7 @@ public class Nimda_AI : AI_Base {
             DeadTrriger();
             Control_MotionID = CTRL_NIMDA_DEAD;
             networkView.RPC("SendMotionControlID", RPCMode.Others, Control_MotionID);
+            return;
         }
     
         if (!AngleToTarget())

@@ -120,6 +120,7 @@ public class Nimda_AI_new : AI_Base {
 		if (enemy_status.hp <= 0) {
 			NimdaAnimator.SetInteger ("Motion_ID", (int)Motion_Type.NIMDA_DEAD);
 			networkView.RPC ("SendMotionControlID", RPCMode.Others, (int)Motion_Type.NIMDA_DEAD);
+			return;
 		}
 
 

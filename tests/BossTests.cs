@@ -247,19 +247,24 @@ public class BossTests {
 		NoErrors(game);
 	}
 
-	// Nimda dies from its standard state (its entry is over at 2.1 s), Love Letter from Stand when it picks no
-	// attack (none for a player at 35).
+	// Nimda dies from its standard state (its entry is over at 2.1 s), Love Letter from Stand; each dies too where
+	// it would act at no hp: Nimda once its first wait is over (4.3 s), its barrier due below 40 %, and Love Letter
+	// with a player in its beam's reach.
 	[Theory]
-	[InlineData("PandaStage", "Dead")]
-	[InlineData("NimdaStage", "NIMDA_DEAD")]
-	[InlineData("LoveLetterStage", "Knock_Out")]
-	public void AtNoHpEachBossPlaysItsDeath(string scene, string state){
+	[InlineData("PandaStage", "Dead", 35, "1.5")]
+	[InlineData("NimdaStage", "NIMDA_DEAD", 35, "1.5")]
+	[InlineData("NimdaStage", "NIMDA_DEAD", 20, "5")]
+	[InlineData("LoveLetterStage", "Knock_Out", 35, "1.5")]
+	[InlineData("LoveLetterStage", "Knock_Out", 25, "1.5")]
+	public void AtNoHpEachBossPlaysItsDeath(string scene, string state, float ahead, string seconds){
 		Game game = Game.Stage(scene);
-		Place(35);
-		game.Do("wait 1.5");
+		Place(ahead);
+		game.Do("wait " + seconds);
 		Keeper.hp = 0;
 		Assert.True(Game.Until(() => Boss.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Base Layer." + state), 1));
 		Assert.Equal(scene == "PandaStage", game.log.Contains("[audio] panda_dead on panda_deadSE"));
+		game.Do("wait 0.1");
+		Assert.Null(GameObject.Find("Charge(Clone)"));
 		NoErrors(game);
 	}
 }
