@@ -390,6 +390,7 @@ public class Enemy_StatusKeeper : MonoBehaviour {
         hp = arghp;
         // Receivers run the combo step too, so their combo GUI and timing follow each hit.
         Combo_Process();
+        damage_factor = 1;
     }
     //to give player number that player gave damage
     [RPC]

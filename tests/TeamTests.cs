@@ -224,6 +224,19 @@ public class TeamTests {
 	}
 
 	[Fact]
+	public void APeersQuickHitsLeaveNoComboForTheNextHitHere(){
+		Game game = Team(1);
+		// The hp the guest's boss sends after two of its hits 0.2 s apart (10, then 12 with its combo).
+		Boss.SendMessage("sendHp", 3790f);
+		game.Do("wait 0.2");
+		Boss.SendMessage("sendHp", 3778f);
+		game.Do("wait 1");
+		Boss.SendMessage("setAttackNumber", 1);
+		GameObject.Find("Body").SendMessage("getDamage", 10f);
+		Assert.Equal(3768, Boss.hp, 3);
+	}
+
+	[Fact]
 	public void TheBossGaugeIsFullAtTheHpOfTheTeamWhicheverStartsFirst(){
 		Game game = Team(1);
 		GameObject.FindWithTag("EnemyBase").GetComponent<Inzible_HP_Gauge>().enabled = false;
