@@ -480,7 +480,7 @@ public class Nimda_AI : AI_Base {
         state = Motion_Type.RUSH_ATTACK;
         headObject.SendMessage("setFlag", true);
         // The head hitbox is stretched during the charge and restored to (1.5, 5, 1) when the
-        // charge ends. getHeadDamge turns the flag off but does not restore the scale.
+        // charge ends. getHeadDamge turns the flag off and restores the scale as well.
         headObject.transform.localScale = new Vector3(1.5f, 10, 4);
     }
     private void RazerTrriger()
@@ -718,6 +718,10 @@ public class Nimda_AI : AI_Base {
         state = Motion_Type.COLLAPSE;
         Tolnade_Flug = false;
         next_tolnade_time = ReturnTimer() + tolnade_time * 4;
+        for (int i = 0; i < 4; i++)
+            tail_Objects[i].SendMessage("AttackFlag", false);
+        headObject.SendMessage("setFlag", false);
+        headObject.transform.localScale = new Vector3(1.5f, 5, 1);
     }
     public void setFlinch()
     {
@@ -727,6 +731,10 @@ public class Nimda_AI : AI_Base {
         state = Motion_Type.FALTER;
         Tolnade_Flug = false;
         next_tolnade_time = ReturnTimer() + tolnade_time * 4;
+        for (int i = 0; i < 4; i++)
+            tail_Objects[i].SendMessage("AttackFlag", false);
+        headObject.SendMessage("setFlag", false);
+        headObject.transform.localScale = new Vector3(1.5f, 5, 1);
     }
     #endregion
     #region ターゲット切り分けメソッド
@@ -840,6 +848,7 @@ public class Nimda_AI : AI_Base {
         Control_MotionID = CTRL_STANDARD;
         standardFlug = false;
         headObject.SendMessage("setFlag", false);
+        headObject.transform.localScale = new Vector3(1.5f, 5, 1);
     }
     #endregion
     #region プレイヤー方向に向かせる

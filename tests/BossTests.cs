@@ -229,6 +229,22 @@ public class BossTests {
 	}
 
 	[Fact]
+	public void AFlinchDuringNimdasRushDisarmsItsGrownHead(){
+		Game game = Game.Stage("NimdaStage");
+		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
+		Panda_head head = GameObject.Find("head").GetComponent<Panda_head>();
+		Place(30);
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.RUSH_ATTACK, 8));
+		Assert.True(head.damage_flag);
+		Blows(11);
+		game.Do("wait 0.1");
+		Assert.Equal(Nimda_AI.Motion_Type.FALTER, nimda.state);
+		Assert.False(head.damage_flag);
+		Assert.Equal(new Vector3(1.5f, 5, 1), head.transform.localScale);
+		NoErrors(game);
+	}
+
+	[Fact]
 	public void LoveLettersFlinchClipEndsThePileAndBelowFortyPercentItsBeamShowsForItsClip(){
 		Game game = Game.Stage("LoveLetterStage");
 		Blows(11);
