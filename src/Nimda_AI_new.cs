@@ -425,6 +425,8 @@ public class Nimda_AI_new : AI_Base {
 	//怯み
 	public void setBigFlinch(){
 		RazerRemove ();
+		TailAttackEnd ();
+		RushEnd ();
 		NimdaAnimator.SetInteger ("Motion_ID", (int)Motion_Type.COLLAPSE);
 		Frinch_Flug = true;
 		NimdaAnimator.SetBool ("ToShock_Flug", false);
@@ -434,6 +436,8 @@ public class Nimda_AI_new : AI_Base {
 	//怯み
 	public void setFlinch(){
 		RazerRemove ();
+		TailAttackEnd ();
+		RushEnd ();
 		NimdaAnimator.SetInteger ("Motion_ID", (int)Motion_Type.FALTER);
 		Frinch_Flug = true;
 		NimdaAnimator.SetBool ("ToShock_Flug", false);
@@ -487,6 +491,7 @@ public class Nimda_AI_new : AI_Base {
 			if(chargeEffect != null){
 				Destroy (chargeEffect);
 			}
+			Reflect_Effect_Flug = false;
 			return;
 
 		} else {
