@@ -31,7 +31,8 @@ public class Inzible_HP_Gauge : MonoBehaviour
 		if(Camera.main!=null)
 		{
 			monsterPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-			// A negative screen y means the enemy is below the bottom edge, so the bar is pinned
+			monsterPos.y = Screen.height - monsterPos.y;
+			// A negative GUI y means the enemy is above the top edge, so the bar is pinned
 			// at 55 to stay on screen.
 			if(monsterPos.y<0.0f)
 			{

@@ -157,6 +157,16 @@ public class BattleTests {
 	}
 
 	[Fact]
+	public void TheBossGaugeSitsOnTheBossWhenItShowsAboveTheMiddle(){
+		Game game = Game.Stage("NimdaStage", 0);
+		Boss.gameObject.GetComponent<AI_Base>().enabled = false;
+		game.Do("wait 2");
+		Boss.transform.position = new Vector3(0, 8, 25);
+		game.Do("wait 0.1");
+		Assert.Contains(Engine.Draws(), line => line.StartsWith("DrawTexture (806, 241, 307x17) UI_HP_gauge"));
+	}
+
+	[Fact]
 	public void APartPassesDamageLessItsCutAndBreaksIntoASofterRearmedPart(){
 		Game game = Game.Stage("NimdaStage", 0);
 		Enemy_Parts_Damage arm = GameObject.Find("Arm").GetComponent<Enemy_Parts_Damage>();

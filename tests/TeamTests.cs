@@ -246,6 +246,6 @@ public class TeamTests {
 		boss.AddComponent<Enemy_StatusKeeper>().max_hp = 1800;
 		game.Do("wait 0.1");
 		Assert.Equal(3800, boss.GetComponent<Enemy_StatusKeeper>().hp);
-		Assert.Contains(Engine.Draws(), line => line.StartsWith("DrawTexture (806, 527, 307x17) UI_HP_gauge"));
+		Assert.Contains(Engine.Draws(), line => line.StartsWith("DrawTexture (806, 553, 307x17) UI_HP_gauge"));
 	}
 }
