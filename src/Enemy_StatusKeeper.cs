@@ -154,7 +154,7 @@ public class Enemy_StatusKeeper : MonoBehaviour {
         if(hp_draw_flag)
         {
             // hp_count runs 1 to 3 as hp falls below 75%, 50% and 25%; at 0 this index would be
-            // -1, so hp_draw_flag must only be set after an increment.
+            // -1, so hp_draw_flag must only be set after hp_count is raised.
             GUI.DrawTexture(hp_rect,hp_ui[hp_count - 1]);
         }
     }
@@ -269,27 +269,27 @@ public class Enemy_StatusKeeper : MonoBehaviour {
         float hpp = hp / max_hp;
  		if(hpp < 0.25f)
         {
-            // Each band checks the previous count, so a large hit that skips a band leaves the bar
-            // stuck until hp_count catches up.
-            if(hp_count == 2)
+            // Each band raises the count to its own number, so a large hit that skips a band shows
+            // the lower band's bar.
+            if(hp_count < 3)
             {
-                hp_count++;
+                hp_count = 3;
                 hp_draw_flag = true;
                 ui_animation.setSlideAnimation(-80f,0f);
             }
         }else if(hpp < 0.5f)
         {
-            if(hp_count == 1)
+            if(hp_count < 2)
             {
-                hp_count++;
+                hp_count = 2;
                 hp_draw_flag = true;
                 ui_animation.setSlideAnimation(-80f,0f);
             }
         }else if(hpp < 0.75f)
 		{
-			if(hp_count == 0)
+			if(hp_count < 1)
             {
-                hp_count ++;
+                hp_count = 1;
                 hp_draw_flag = true;
                 ui_animation.setSlideAnimation(-80f,0f);
             }
