@@ -6,16 +6,16 @@ public class Effect_Hanger : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		for( int i = 0; i < EffectSeeds.Length ; i ++ ){		
-			Instantiate( EffectSeeds[i],gameObject.transform.position, gameObject.transform.rotation );
+			EffectSeeds[i] = Instantiate( EffectSeeds[i],gameObject.transform.position, gameObject.transform.rotation ) as GameObject;
 		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		for( int i = 0; i < EffectSeeds.Length ; i ++ ){
-			// These are the prefab references, not the spawned copies, so this checks the prefabs'
-			// particle systems.
-			if( EffectSeeds[i].particleSystem.IsAlive() == true ){
+			// These are the spawned copies (Start put them in place of the prefabs); a copy that has
+			// destroyed itself counts as dead.
+			if( EffectSeeds[i] != null && EffectSeeds[i].particleSystem.IsAlive() == true ){
 				return;
 			}
 			// Destroys only when the loop reaches the last entry with none alive; with an empty
