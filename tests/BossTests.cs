@@ -249,6 +249,22 @@ public class BossTests {
 	}
 
 	[Fact]
+	public void AFlinchDuringNimdasRushDisarmsItsGrownHead(){
+		Game game = Game.Stage("NimdaStage");
+		Nimda_AI nimda = Boss.GetComponent<Nimda_AI>();
+		Panda_head head = GameObject.Find("head").GetComponent<Panda_head>();
+		Place(30);
+		Assert.True(Game.Until(() => nimda.state == Nimda_AI.Motion_Type.RUSH_ATTACK, 8));
+		Assert.True(head.damage_flag);
+		Blows(11);
+		game.Do("wait 0.1");
+		Assert.Equal(Nimda_AI.Motion_Type.FALTER, nimda.state);
+		Assert.False(head.damage_flag);
+		Assert.Equal(new Vector3(1.5f, 5, 1), head.transform.localScale);
+		NoErrors(game);
+	}
+
+	[Fact]
 	public void LoveLettersFlinchClipEndsThePileAndBelowFortyPercentItsBeamShowsForItsClip(){
 		Game game = Game.Stage("LoveLetterStage");
 		Blows(11);
@@ -267,19 +283,24 @@ public class BossTests {
 		NoErrors(game);
 	}
 
-	// Nimda dies from its standard state (its entry is over at 2.1 s), Love Letter from Stand when it picks no
-	// attack (none for a player at 35).
+	// Nimda dies from its standard state (its entry is over at 2.1 s), Love Letter from Stand; each dies too where
+	// it would act at no hp: Nimda once its first wait is over (4.3 s), its barrier due below 40 %, and Love Letter
+	// with a player in its beam's reach.
 	[Theory]
-	[InlineData("PandaStage", "Dead")]
-	[InlineData("NimdaStage", "NIMDA_DEAD")]
-	[InlineData("LoveLetterStage", "Knock_Out")]
-	public void AtNoHpEachBossPlaysItsDeath(string scene, string state){
+	[InlineData("PandaStage", "Dead", 35, "1.5")]
+	[InlineData("NimdaStage", "NIMDA_DEAD", 35, "1.5")]
+	[InlineData("NimdaStage", "NIMDA_DEAD", 20, "5")]
+	[InlineData("LoveLetterStage", "Knock_Out", 35, "1.5")]
+	[InlineData("LoveLetterStage", "Knock_Out", 25, "1.5")]
+	public void AtNoHpEachBossPlaysItsDeath(string scene, string state, float ahead, string seconds){
 		Game game = Game.Stage(scene);
-		Place(35);
-		game.Do("wait 1.5");
+		Place(ahead);
+		game.Do("wait " + seconds);
 		Keeper.hp = 0;
 		Assert.True(Game.Until(() => Boss.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Base Layer." + state), 1));
 		Assert.Equal(scene == "PandaStage", game.log.Contains("[audio] panda_dead on panda_deadSE"));
+		game.Do("wait 0.1");
+		Assert.Null(GameObject.Find("Charge(Clone)"));
 		NoErrors(game);
 	}
 }
