@@ -109,6 +109,9 @@ public class TeamTests {
 		GameObject.FindWithTag("EnemyBase").SendMessage("setAttackNumber", 1);
 		GameObject.Find("Body").SendMessage("getDamage", 5000f);
 		Assert.True(Live(() => Score.explanState >= 6 && Score.point[1] == 500, 12));
+		// The host's points: its attack points (the end bonus already in them) and breaks, less 500 for its one fall.
+		Assert.True(Score.endAttackFlag[0]);
+		Assert.Equal(Score.attackPoints[0] + 500 * Score.breakPoint[0] - 500, Score.point[0]);
 		List<string> seen = Seen(guest);
 		for (int tries = 0; tries < 5 && !seen.Exists(line => line.Contains("Score_2nd")); tries++) {
 			seen = Seen(guest);
