@@ -676,7 +676,7 @@ public class Score : MonoBehaviour {
 			// rebuilt from base values each time because the winner's rect was enlarged on the
 			// previous frame.
 			while(cnt!=player_count){
-			for(int i=0;i<player_count;i++){
+			for(int i=0;i<player_count && cnt!=player_count;i++){
 				if(i == rankNumber[cnt]){
 					// Rank index 0 (first place, tied firsts included) is enlarged and tinted with
 					// a random colour each frame.

@@ -188,6 +188,12 @@ public class TeamTests {
 		return game;
 	}
 
+	/// <summary>The rank badges drawn in the last frame, from the left column to the right.</summary>
+	static string Badges(){
+		return string.Join(" ", Engine.Draws().Select(line => Regex.Match(line, @"\((\d+), .* Score_(\d\w\w)")).Where(m => m.Success)
+			.OrderBy(m => int.Parse(m.Groups[1].Value)).Select(m => m.Groups[2].Value));
+	}
+
 	[Theory]
 	[InlineData(100, 300, 200, "3rd 1st 2nd")]
 	[InlineData(100, 200, 200, "3rd 1st 1st")]
@@ -202,9 +208,20 @@ public class TeamTests {
 		game.Do("wait 0.1");
 		Assert.Equal(new int[] { first, second, third, 0 }, Score.point);
 		// A badge's column is the one its rect sits over: 29%, 45% and 63% of the width (the first place grown).
-		IEnumerable<string> badges = Engine.Draws().Select(line => Regex.Match(line, @"\((\d+), .* Score_(\d\w\w)")).Where(m => m.Success)
-			.OrderBy(m => int.Parse(m.Groups[1].Value)).Select(m => m.Groups[2].Value);
-		Assert.Equal(ranks, string.Join(" ", badges));
+		Assert.Equal(ranks, Badges());
+	}
+
+	[Fact]
+	public void FourPlayersFromLowToHighShowTheirRanksWithoutAnError(){
+		Game game = Team(3);
+		foreach (int packed in new int[] { 1000100, 2000200, 3000300, 4000400 }) {
+			Score.SendMessage("setPoint", packed);
+		}
+		Score.explanState = 6;
+		new GameObject("Scoreboard").AddComponent<Scoreboard>();
+		game.Do("wait 0.1");
+		Assert.Equal("4th 3rd 2nd 1st", Badges());
+		Assert.DoesNotContain(game.log, line => line.StartsWith("[error]"));
 	}
 
 	[Fact]
