@@ -681,7 +681,7 @@ public class Score : MonoBehaviour {
 					// Rank index 0 (first place, tied firsts included) is enlarged and tinted with
 					// a random colour each frame.
 					if(rankNumber2[cnt] == 0){
-						if(!drawType){
+						if(drawType){
 							rank_rect[0] = new Rect(29.0f/100.0f*Screen.width
 							                                ,75.75f/100.0f*Screen.height
 							                                ,9.0f/100.0f*Screen.width

@@ -120,8 +120,8 @@ public class TeamTests {
 		Assert.Equal(new string[] { points, "500" }, new string[] { Digits(Engine.Draws(), 0), Digits(Engine.Draws(), 1) });
 		Assert.Equal(new string[] { points, "500" }, new string[] { Digits(seen, 0), Digits(seen, 1) });
 		foreach (List<string> screen in new List<string>[] { Engine.Draws(), seen }) {
-			Assert.Contains(screen, line => line.Contains("(494, 764, 221x248) Score_1st"));
-			Assert.Contains(screen, line => line.Contains("(864, 818, 173x140) Score_2nd"));
+			Assert.Contains(screen, line => line.Contains("(533, 796, 221x227) Score_1st"));
+			Assert.Contains(screen, line => line.Contains("(864, 840, 173x140) Score_2nd"));
 		}
 		game.Do("wait 16");
 		Assert.Contains("[scene] Clear", game.log);
