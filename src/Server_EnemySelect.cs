@@ -28,9 +28,9 @@ public class Server_EnemySelect : NetWorkServerBase {
 
     public void setStageNumber(int arg_stage_number){
         stage_number = arg_stage_number;
-        // now_member becomes the current connection count. Each enabledConnect raises it, and
-        // allConnect compares it with the connection count.
-        now_member = Network.connections.Length;
+        // now_member counts the clients' answers to this stage from 0. Each enabledConnect raises
+        // it, and allConnect compares it with the connection count.
+        now_member = 0;
     }
     //---ステージ番号を送る---
     public void sendEnemyData(){
@@ -57,6 +57,8 @@ public class Server_EnemySelect : NetWorkServerBase {
             }
             // The server saves the client count, not counting itself.
             game_data.saveMemberCount(Network.connections.Length);
+            // The answers are used up, so the check passes once.
+            now_member = 0;
 
             return true;
         }else{

@@ -204,6 +204,21 @@ public class RpcTests {
 		Assert.Equal(new byte[] { 1, 2, 6 }, kinds);
 	}
 
+	[Fact]
+	public void TheHostLobbyMovesOnOnlyOnceTheGuestHasAnsweredThePickedStage(){
+		Game game = new Game("ServerScene");
+		game.Do("wait 0.1");
+		using TcpClient guest = new TcpClient("127.0.0.1", 4211 + Network.PortOffset);
+		game.Do("wait 1.2", "click 86 82", "wait 1.2", "click 50 50", "wait 2");
+		Assert.Equal(new int[] { 0 }, Received(guest, "setEnemyData"));
+		Assert.Equal("ServerScene", game.Scene);
+		Send(guest, "enabledConnect");
+		game.Do("wait 0.2");
+		Assert.Equal(new int[] { 1 }, Received(guest, "getUesrNumber"));
+		game.Do("wait 2");
+		Assert.Equal("WeaponSelectScene", game.Scene);
+	}
+
 	/// <summary>The slot textures the weapon select drew in the last frame, slot 1 to 4.</summary>
 	static List<string> Slots(){
 		return Engine.Draws().FindAll(draw => draw.Contains("_check_")).ConvertAll(draw => draw.Split(' ')[4]);
