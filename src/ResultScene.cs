@@ -31,7 +31,7 @@ public class ResultScene : Scene2DBase
 		}
 		else
 		{
-			back_img = Resources.Load ("Texture/GUI/Result/clear_UI_pict_4_3") as Texture2D;
+			back_img = Resources.Load ("Texture/GUI/Result/clear_UI_staff") as Texture2D;
 			pict_img = Resources.Load ("Texture/GUI/Result/clear_UI_pict_4_3") as Texture2D;
 			img_rect = new Rect(4.0F * (Screen.width / 100.0F), 11.5F * (Screen.width / 100.0F), 92.0F * (Screen.width / 100.0F), 80.0F * (Screen.height / 100.0F));
 		}

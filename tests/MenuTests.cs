@@ -179,6 +179,14 @@ public class MenuTests {
 			game.Do("wait 0.1");
 			Assert.True(Game.Drawn("clear_UI_end_4_3"));
 			Assert.True(Game.Drawn("background_img_4_3"));
+			// The result screen shows the staff picture first, then a click shows the 4:3 picture.
+			game = new Game("ResultScene");
+			Engine.SetScreen(1024, 768);
+			Window_Ratio.init();
+			game.Do("wait 1.2");
+			Assert.True(Game.Drawn("clear_UI_staff") && !Game.Drawn("clear_UI_pict"));
+			game.Do("click 50 50", "wait 0.1");
+			Assert.True(Game.Drawn("clear_UI_pict_4_3") && !Game.Drawn("clear_UI_staff"));
 		} finally {
 			Engine.SetScreen(1920, 1080);
 			Window_Ratio.init();
