@@ -5,7 +5,7 @@ public class ChangeImg : MonoBehaviour {
     float count = 0.0f;
 
     /// <summary>
-    /// One style is shared by every call, so after the first press the after_img background sticks.
+    /// One style is shared by every call: after_img while the button is held, else before_img.
     /// </summary>
     GUIStyle style = new GUIStyle();
 
@@ -43,6 +43,10 @@ public class ChangeImg : MonoBehaviour {
         {
             style.normal.background = after_img;
             enable_change = true;
+        }
+        else
+        {
+            style.normal.background = before_img;
         }
 
         return enable_change;
