@@ -40,7 +40,7 @@ public class Score : MonoBehaviour {
 
 	/// <summary>
 	/// Bonus for a player flagged in endAttackFlag. addPointEnd adds it to attackPoints only when
-	/// more than one player is present, and sendPoint adds it to point.
+	/// more than one player is present, and so it reaches point at step 5.
 	/// </summary>
 	public int endPoint = 10000;		//終了時攻撃回数に入るポイント
 	/// <summary>
@@ -676,12 +676,12 @@ public class Score : MonoBehaviour {
 			// rebuilt from base values each time because the winner's rect was enlarged on the
 			// previous frame.
 			while(cnt!=player_count){
-			for(int i=0;i<player_count;i++){
+			for(int i=0;i<player_count && cnt!=player_count;i++){
 				if(i == rankNumber[cnt]){
 					// Rank index 0 (first place, tied firsts included) is enlarged and tinted with
 					// a random colour each frame.
 					if(rankNumber2[cnt] == 0){
-						if(!drawType){
+						if(drawType){
 							rank_rect[0] = new Rect(29.0f/100.0f*Screen.width
 							                                ,75.75f/100.0f*Screen.height
 							                                ,9.0f/100.0f*Screen.width
@@ -925,11 +925,8 @@ public class Score : MonoBehaviour {
 	private void sendPoint(){
         if (!end_game)
         {
-			// The final score is the current point plus the end bonus, minus 500 per knock-out,
-			// clamped to 0..999999 inside the packed form.
-			if(endAttackFlag[player_number-1]){
-				point[player_number-1]+=endPoint;
-			}
+			// The final score is the current point (the end bonus is already in attackPoints), minus
+			// 500 per knock-out, clamped to 0..999999 inside the packed form.
 			point[player_number-1] -= deadLessPoint*deadCount;
 			point[player_number-1]+= player_number*1000000;
 			if(point[player_number-1]<=player_number*1000000){

@@ -109,6 +109,9 @@ public class TeamTests {
 		GameObject.FindWithTag("EnemyBase").SendMessage("setAttackNumber", 1);
 		GameObject.Find("Body").SendMessage("getDamage", 5000f);
 		Assert.True(Live(() => Score.explanState >= 6 && Score.point[1] == 500, 12));
+		// The host's points: its attack points (the end bonus already in them) and breaks, less 500 for its one fall.
+		Assert.True(Score.endAttackFlag[0]);
+		Assert.Equal(Score.attackPoints[0] + 500 * Score.breakPoint[0] - 500, Score.point[0]);
 		List<string> seen = Seen(guest);
 		for (int tries = 0; tries < 5 && !seen.Exists(line => line.Contains("Score_2nd")); tries++) {
 			seen = Seen(guest);
@@ -117,8 +120,8 @@ public class TeamTests {
 		Assert.Equal(new string[] { points, "500" }, new string[] { Digits(Engine.Draws(), 0), Digits(Engine.Draws(), 1) });
 		Assert.Equal(new string[] { points, "500" }, new string[] { Digits(seen, 0), Digits(seen, 1) });
 		foreach (List<string> screen in new List<string>[] { Engine.Draws(), seen }) {
-			Assert.Contains(screen, line => line.Contains("(494, 764, 221x248) Score_1st"));
-			Assert.Contains(screen, line => line.Contains("(864, 818, 173x140) Score_2nd"));
+			Assert.Contains(screen, line => line.Contains("(533, 796, 221x227) Score_1st"));
+			Assert.Contains(screen, line => line.Contains("(864, 840, 173x140) Score_2nd"));
 		}
 		game.Do("wait 16");
 		Assert.Contains("[scene] Clear", game.log);
@@ -185,6 +188,12 @@ public class TeamTests {
 		return game;
 	}
 
+	/// <summary>The rank badges drawn in the last frame, from the left column to the right.</summary>
+	static string Badges(){
+		return string.Join(" ", Engine.Draws().Select(line => Regex.Match(line, @"\((\d+), .* Score_(\d\w\w)")).Where(m => m.Success)
+			.OrderBy(m => int.Parse(m.Groups[1].Value)).Select(m => m.Groups[2].Value));
+	}
+
 	[Theory]
 	[InlineData(100, 300, 200, "3rd 1st 2nd")]
 	[InlineData(100, 200, 200, "3rd 1st 1st")]
@@ -199,9 +208,20 @@ public class TeamTests {
 		game.Do("wait 0.1");
 		Assert.Equal(new int[] { first, second, third, 0 }, Score.point);
 		// A badge's column is the one its rect sits over: 29%, 45% and 63% of the width (the first place grown).
-		IEnumerable<string> badges = Engine.Draws().Select(line => Regex.Match(line, @"\((\d+), .* Score_(\d\w\w)")).Where(m => m.Success)
-			.OrderBy(m => int.Parse(m.Groups[1].Value)).Select(m => m.Groups[2].Value);
-		Assert.Equal(ranks, string.Join(" ", badges));
+		Assert.Equal(ranks, Badges());
+	}
+
+	[Fact]
+	public void FourPlayersFromLowToHighShowTheirRanksWithoutAnError(){
+		Game game = Team(3);
+		foreach (int packed in new int[] { 1000100, 2000200, 3000300, 4000400 }) {
+			Score.SendMessage("setPoint", packed);
+		}
+		Score.explanState = 6;
+		new GameObject("Scoreboard").AddComponent<Scoreboard>();
+		game.Do("wait 0.1");
+		Assert.Equal("4th 3rd 2nd 1st", Badges());
+		Assert.DoesNotContain(game.log, line => line.StartsWith("[error]"));
 	}
 
 	[Fact]
