@@ -40,7 +40,7 @@ public class Score : MonoBehaviour {
 
 	/// <summary>
 	/// Bonus for a player flagged in endAttackFlag. addPointEnd adds it to attackPoints only when
-	/// more than one player is present, and so it reaches point at step 5.
+	/// more than one player is present, and sendPoint adds it to point for a lone player.
 	/// </summary>
 	public int endPoint = 10000;		//終了時攻撃回数に入るポイント
 	/// <summary>
@@ -925,8 +925,12 @@ public class Score : MonoBehaviour {
 	private void sendPoint(){
         if (!end_game)
         {
-			// The final score is the current point (the end bonus is already in attackPoints), minus
-			// 500 per knock-out, clamped to 0..999999 inside the packed form.
+			// The final score is the current point plus the end bonus (which addPointEnd already put in
+			// attackPoints when more than one player is present), minus 500 per knock-out, clamped to
+			// 0..999999 inside the packed form.
+			if(endAttackFlag[player_number-1] && player_count == 1){
+				point[player_number-1]+=endPoint;
+			}
 			point[player_number-1] -= deadLessPoint*deadCount;
 			point[player_number-1]+= player_number*1000000;
 			if(point[player_number-1]<=player_number*1000000){
