@@ -31,8 +31,7 @@ public static partial class Scenes {
 		});
 		Engine.RegisterPrefab("Effect/Shot_touch_effect", () => Particle("Shot_touch_effect", 0.5f));
 		foreach (string effect in new string[] { "NimdaEffect", "LoveEffect", "PandaEffect" }) {
-			string name = effect;
-			Engine.RegisterPrefab("Effect/" + name, () => Particle<HitEffect>(name, 1));
+			Engine.RegisterPrefab("Effect/" + effect, () => Particle<HitEffect>(effect, 1));
 		}
 		Engine.RegisterPrefab("Effect/BreakSample", () => Particle<Auto_DeleteScript>("BreakSample", 2));
 		foreach (string boss in new string[] { "Nimda", "Love", "Panda" }) {
