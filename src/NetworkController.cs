@@ -120,8 +120,8 @@ public class NetworkController : MonoBehaviour
 		}
 		else if( rename_enable == false )
 		{
-			GameObject gg = ( GameObject )Network.Instantiate( prefub , new Vector3( 0 , 0 , 0 ) , transform.rotation , 1 );
-			int gg_Count = 0;
+			GameObject spawned_player = ( GameObject )Network.Instantiate( prefub , new Vector3( 0 , 0 , 0 ) , transform.rotation , 1 );
+			int player_number = 0;
 			
 			if( enemyAI != null )
 			{
@@ -130,31 +130,31 @@ public class NetworkController : MonoBehaviour
 			
 			// Player numbers 0..2 map to A..C with entry 1..3; every other value, negative
 			// included, becomes D with entry 4.
-			gg_Count = game_data.load_Player_number();
+			player_number = game_data.load_Player_number();
 			
 			// Kept so TitleScene and ClearScene can stop the camera; both need the spawn to have
 			// happened first.
-			player_camera = gg;
+			player_camera = spawned_player;
 			
-			if( gg_Count == 0 )
+			if( player_number == 0 )
 			{
-				gg.name = "A";
-				gg.SendMessage( "setEntryNumber" , 1 );
+				spawned_player.name = "A";
+				spawned_player.SendMessage( "setEntryNumber" , 1 );
 			}
-			else if( gg_Count == 1 )
+			else if( player_number == 1 )
 			{
-				gg.name = "B";
-				gg.SendMessage( "setEntryNumber" , 2 );
+				spawned_player.name = "B";
+				spawned_player.SendMessage( "setEntryNumber" , 2 );
 			}
-			else if( gg_Count == 2 )
+			else if( player_number == 2 )
 			{
-				gg.name = "C";
-				gg.SendMessage( "setEntryNumber" , 3 );
+				spawned_player.name = "C";
+				spawned_player.SendMessage( "setEntryNumber" , 3 );
 			}
 			else
 			{
-				gg.name = "D";
-				gg.SendMessage( "setEntryNumber" , 4 );
+				spawned_player.name = "D";
+				spawned_player.SendMessage( "setEntryNumber" , 4 );
 			}
 			
 			rename_enable	= true;
