@@ -159,9 +159,9 @@ public class Player_Status1 : MonoBehaviour {
 			//クリスタルを出すと同時にフラグの操作
 			if(Time.time > retry_time && !crystal_create_falg && !gameoverflag_b){
 				//クリスタルを召喚
-				GameObject crstald = Instantiate(crystal , gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+				GameObject new_crystal = Instantiate(crystal , gameObject.transform.position, gameObject.transform.rotation) as GameObject;
 				Player p = gameObject.GetComponent<Player>();
-				crstald.SendMessage("setPlayer" , p.entry_nubmer);
+				new_crystal.SendMessage("setPlayer" , p.entry_nubmer);
 				crystal_create_falg = true;
 			}
 		}
