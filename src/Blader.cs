@@ -49,8 +49,7 @@ public class Blader : Player_Attack
 		if(enemy != null)
 		{
 			Vector3 pos;
-			Vector3 temp_pos = enemy.transform.position;
-			pos =  new Vector3(temp_pos.x,0,enemy.transform.position.z);
+			pos =  new Vector3(enemy.transform.position.x,0,enemy.transform.position.z);
 			// The vector runs from the enemy to the camera, so 180 degrees means the enemy is
 			// straight ahead and 135 means 45 degrees off.
 			player_angle = Vector3.Angle(camera.transform.position - pos,camera.transform.forward);

@@ -58,8 +58,7 @@ public class Blader_Action : MonoBehaviour {
 		rendererObjUp = Instantiate(rendererObjUp,gameObject.transform.position ,Quaternion.identity)as GameObject;
 		rendererObjUp.renderer.enabled = false;
 		rendererObjUp.transform.parent = gameObject.transform;
-		Vector3 temp = new Vector3(0.0f,0.0f,0.0f);
-		subcamera = Instantiate(subcamera,temp,Quaternion.identity)as GameObject;
+		subcamera = Instantiate(subcamera,Vector3.zero,Quaternion.identity)as GameObject;
 		
 		BladeCollider = Resources.Load("Prefab/BladeCollider")as GameObject;
 		BladeCollider = Instantiate(BladeCollider,gameObject.transform.position,Quaternion.identity) as GameObject ;

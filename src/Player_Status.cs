@@ -165,8 +165,7 @@ public class Player_Status : MonoBehaviour {
 			if(Time.time > retry_time && !crystal_create_falg && !gameoverflag_b){
 				//クリスタルを召喚
 				GameObject new_crystal = Instantiate(crystal , gameObject.transform.position, crystal.transform.rotation) as GameObject;
-				Player p = gameObject.GetComponent<Player>();
-				new_crystal.SendMessage("setPlayer" , p.entry_nubmer);
+				new_crystal.SendMessage("setPlayer" , gameObject.GetComponent<Player>().entry_nubmer);
 				crystal_create_falg = true;
 			}
 		}

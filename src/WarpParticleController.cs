@@ -42,8 +42,7 @@ public class WarpParticleController : MonoBehaviour {
             warpParticle2.particleSystem.Play(false);
             timeTrigger = false;
             timeTrigger2 = true;
-            AI_Base ai = EnemyBase.GetComponent<AI_Base>();
-            ai.Teleporte();
+            EnemyBase.GetComponent<AI_Base>().Teleporte();
         }
 
         // Counts from Start, not from the switch: by default the object goes away 4.5 s after

@@ -18,8 +18,7 @@ public class getCamera : MonoBehaviour {
         camera_cube.transform.Translate(new Vector3(0, 0, 138));
         camera_cube.transform.parent = gameObject.transform;
         camera_cube.transform.localEulerAngles = new Vector3(0,0,0);
-        WebCamDevice[] devices = WebCamTexture.devices;
-        if (devices.Length > 0){
+        if (WebCamTexture.devices.Length > 0){
             webcamTexture = new WebCamTexture(480, 270, 30);
             camera_cube.renderer.material.mainTexture = webcamTexture;
             webcamTexture.Play();
