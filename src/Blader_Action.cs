@@ -196,7 +196,6 @@ public class Blader_Action : MonoBehaviour {
 			if(disable_render)
 			{
 				disable_render = false;
-				TrailRenderer temp = rendererObj.GetComponent<TrailRenderer>();
 				trailRenderer.enabled = false;
 			}
 			trailRenderer = rendererObjUp.GetComponent<TrailRenderer>();
@@ -206,7 +205,6 @@ public class Blader_Action : MonoBehaviour {
 			if(!disable_render)
 			{
 				disable_render = true;
-				TrailRenderer temp = rendererObjUp.GetComponent<TrailRenderer>();
 				trailRenderer.enabled = false;
 			}
 				trailRenderer = rendererObj.GetComponent<TrailRenderer>();
