@@ -80,23 +80,23 @@ public class Blader : Player_Attack
 	void checkEnemy()
 	{
 
-				GameObject[] temp_objects = GameObject.FindGameObjectsWithTag("EnemyBase");
+				GameObject[] enemy_bases = GameObject.FindGameObjectsWithTag("EnemyBase");
 				// Only enemies within blade_range of this object can be chosen. If none is nearer,
 				// enemy keeps its previous value.
-				float temp_dis = blade_range;
-				for (int x = 0;x < temp_objects.Length;x++){
+				float nearest_dis = blade_range;
+				for (int x = 0;x < enemy_bases.Length;x++){
 
-						if(Vector3.Distance(temp_objects[x].transform.position,gameObject.transform.position) < temp_dis)
+						if(Vector3.Distance(enemy_bases[x].transform.position,gameObject.transform.position) < nearest_dis)
 						{
-								temp_dis = Vector3.Distance(temp_objects[x].transform.position,gameObject.transform.position);
-								enemy = temp_objects[x];
+								nearest_dis = Vector3.Distance(enemy_bases[x].transform.position,gameObject.transform.position);
+								enemy = enemy_bases[x];
 						}
 
 				}
 		// With exactly one EnemyBase, it is chosen whatever its distance.
-		if(temp_objects.Length == 1)
+		if(enemy_bases.Length == 1)
 		{
-			enemy = temp_objects[0];
+			enemy = enemy_bases[0];
 		}
 				if( enemy == null)
 				{
