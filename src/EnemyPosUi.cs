@@ -10,7 +10,7 @@ public class EnemyPosUi : MonoBehaviour
 	private Texture2D arrou_img;	//矢印画像
 	private GameObject boss_object;	//ボスobj
 	private float angle;	//角度
-	private float forward_angle;	//画面に対して
+	private float side_angle;	//画面に対して
 	private bool not_draw;	//描画するかどうか
 	private float rotation_angle = 270f; //回転する角度
 	private Texture2D clearArrou_img;	//クリア時の矢印描画
@@ -46,7 +46,7 @@ public class EnemyPosUi : MonoBehaviour
 			// Both angles are measured from the boss-to-player vector, so the values are reversed
 			// from the player-to-boss direction.
 			angle = Vector3.Angle (gameObject.transform.position - boss_object.transform.position, gameObject.transform.forward);	
-			forward_angle = Vector3.Angle (gameObject.transform.position - boss_object.transform.position, gameObject.transform.right);
+			side_angle = Vector3.Angle (gameObject.transform.position - boss_object.transform.position, gameObject.transform.right);
 
 
 
@@ -62,11 +62,11 @@ public class EnemyPosUi : MonoBehaviour
 			} else {
 				//回転角度のぶん描画の方向を変える
 
-				if (forward_angle >= 90f && forward_angle <= 180f) {
+				if (side_angle >= 90f && side_angle <= 180f) {
 					not_draw = false;
 					rotation_angle = 0f;
 				}
-				else if (forward_angle >= 0f && forward_angle <= 90f) {
+				else if (side_angle >= 0f && side_angle <= 90f) {
 					not_draw = false;
 					rotation_angle = 180f;
 				}
