@@ -38,11 +38,11 @@ public class RetryPlayer : MonoBehaviour {
 	private void setPlayer(int number){
 		// The first dead player with a matching entry number becomes the target; if none matches,
 		// target stays null.
-		GameObject[] player = GameObject.FindGameObjectsWithTag ("dead");
-		foreach(GameObject p in player){
-			Player player_b = p.GetComponent<Player>();
-			if(player_b.entry_nubmer == number){
-				target = p;
+		GameObject[] dead_objects = GameObject.FindGameObjectsWithTag ("dead");
+		foreach(GameObject dead_object in dead_objects){
+			Player dead_player = dead_object.GetComponent<Player>();
+			if(dead_player.entry_nubmer == number){
+				target = dead_object;
 				return;
 			}
 		}
