@@ -19,25 +19,25 @@ public class AIT_player : MonoBehaviour {
 		if (Input.GetKey (KeyCode.W)) {
 			// Pitch is zeroed during the move so W, A, S and D stay on the horizontal plane, then
 			// the full rotation is restored.
-			Vector3 temp = gameObject.transform.eulerAngles;
+			Vector3 saved_angles = gameObject.transform.eulerAngles;
 			gameObject.transform.eulerAngles = new Vector3( 0, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z );
 			gameObject.transform.Translate(Vector3.forward*spd*Time.deltaTime);
-			gameObject.transform.eulerAngles = temp;
+			gameObject.transform.eulerAngles = saved_angles;
 		} else if (Input.GetKey (KeyCode.S)) {
-			Vector3 temp = gameObject.transform.eulerAngles;
+			Vector3 saved_angles = gameObject.transform.eulerAngles;
 			gameObject.transform.eulerAngles = new Vector3 ( 0, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z );
 			gameObject.transform.Translate (Vector3.back * spd * Time.deltaTime);
-			gameObject.transform.eulerAngles = temp;
+			gameObject.transform.eulerAngles = saved_angles;
 		} else if (Input.GetKey (KeyCode.A)) {
-			Vector3 temp = gameObject.transform.eulerAngles;
+			Vector3 saved_angles = gameObject.transform.eulerAngles;
 			gameObject.transform.eulerAngles = new Vector3 ( 0, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z );
 			gameObject.transform.Translate (Vector3.left * spd * Time.deltaTime);
-			gameObject.transform.eulerAngles = temp;
+			gameObject.transform.eulerAngles = saved_angles;
 		} else if (Input.GetKey (KeyCode.D)) {
-			Vector3 temp = gameObject.transform.eulerAngles;
+			Vector3 saved_angles = gameObject.transform.eulerAngles;
 			gameObject.transform.eulerAngles = new Vector3 ( 0, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z );
 			gameObject.transform.Translate (Vector3.right * spd * Time.deltaTime);
-			gameObject.transform.eulerAngles = temp;
+			gameObject.transform.eulerAngles = saved_angles;
 	}
 		// Fires on button release, not press.
 		if ( Input.GetMouseButtonUp(0) ) {
