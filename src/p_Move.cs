@@ -99,7 +99,7 @@ public class p_Move : MonoBehaviour
     //OK
     public void rotationMove()          //ジャイロからｚ軸を取って移動
     {
-        float consipas = Input.compass.magneticHeading;
+        float compass_heading = Input.compass.magneticHeading;
 
         dont_move_flag = false;
 
@@ -142,63 +142,63 @@ public class p_Move : MonoBehaviour
         }
 
         //ベクトルの移動の要素方向にベクトルのマグネットの値使ってLerpしてベクトル動かす 
-        if (consipas - now_way > 180 || now_way - consipas > 180)
+        if (compass_heading - now_way > 180 || now_way - compass_heading > 180)
         {
-            if (now_way >= 0 && now_way <= 10 && consipas >= 320)
+            if (now_way >= 0 && now_way <= 10 && compass_heading >= 320)
             {
                 now_way = 360;
             }
-            else if (now_way >= 350 && now_way <= 360 && consipas >= 0)
+            else if (now_way >= 350 && now_way <= 360 && compass_heading >= 0)
             { 
                 now_way = 0;
             }
-            else if (now_way < consipas)
+            else if (now_way < compass_heading)
             { 
                 now_way = 360f + now_way; 
             }
-            else if (now_way >= consipas)
+            else if (now_way >= compass_heading)
             { 
                 now_way = -(360f - now_way); 
             }
 
             // Speed is per second; 0.75 * deltaTime at 60 fps moves about 1.25% of the gap per
             // frame.
-            now_way = Mathf.Lerp(now_way, consipas, 0.75f * Time.deltaTime);
+            now_way = Mathf.Lerp(now_way, compass_heading, 0.75f * Time.deltaTime);
         }
-        else if (now_way > consipas)
+        else if (now_way > compass_heading)
         {
-            if (now_way - consipas > disWay_b)
+            if (now_way - compass_heading > disWay_b)
             {
-                now_way = Mathf.Lerp(now_way, consipas, 3 * Time.deltaTime);
+                now_way = Mathf.Lerp(now_way, compass_heading, 3 * Time.deltaTime);
                 // A large heading gap marks the device as still turning, so acceleration samples
                 // are skipped this frame.
                 dont_move_flag = true;
             }
-            else if (now_way - consipas > disWay_s)
+            else if (now_way - compass_heading > disWay_s)
             { 
-                now_way = Mathf.Lerp(now_way, consipas, 1.5f * Time.deltaTime);
+                now_way = Mathf.Lerp(now_way, compass_heading, 1.5f * Time.deltaTime);
                 lenght_size = 0.75f ;
             }
             else
             { 
-                now_way = Mathf.Lerp(now_way, consipas, 0.75f * Time.deltaTime);
+                now_way = Mathf.Lerp(now_way, compass_heading, 0.75f * Time.deltaTime);
                 lenght_size = 1;
             }
 
         }
-        else if (consipas - now_way > disWay_b)
+        else if (compass_heading - now_way > disWay_b)
         {
-            now_way = Mathf.Lerp(now_way, consipas, 3 * Time.deltaTime);
+            now_way = Mathf.Lerp(now_way, compass_heading, 3 * Time.deltaTime);
             dont_move_flag = true;
         }
-        else if (consipas - now_way > disWay_s)
+        else if (compass_heading - now_way > disWay_s)
         { 
-            now_way = Mathf.Lerp(now_way, consipas, 1.5f * Time.deltaTime);
+            now_way = Mathf.Lerp(now_way, compass_heading, 1.5f * Time.deltaTime);
             lenght_size = 0.75f ;
         }
         else
         { 
-            now_way = Mathf.Lerp(now_way, consipas, 0.75f * Time.deltaTime);
+            now_way = Mathf.Lerp(now_way, compass_heading, 0.75f * Time.deltaTime);
             lenght_size = 1;
         }
 
