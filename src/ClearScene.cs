@@ -21,13 +21,13 @@ public class ClearScene : Scene2DBase
 			
 			// The vertical offset is scaled by screen width, not height; at 1920 wide, 8.5 gives
 			// 163.2 px.
-			img_rect = new Rect( 4 * (float)( Screen.width / 100.0f ), 8.5f * (float)( Screen.width / 100.0f ), 92 * (float)( Screen.width / 100.0f ), 80 * (float)( Screen.height / 100.0f ) );
+			img_rect = new Rect( 4 * ( Screen.width / 100.0f ), 8.5f * ( Screen.width / 100.0f ), 92 * ( Screen.width / 100.0f ), 80 * ( Screen.height / 100.0f ) );
 		}
 		else
 		{
 			main_img = Resources.Load( "Texture/GUI/Clear/clear_UI_end_4_3" ) as Texture2D;
 			
-			img_rect = new Rect( 4 * (float)( Screen.width / 100.0f ), 11.5f * (float)( Screen.width / 100.0f ), 92 * (float)( Screen.width / 100.0f ), 80 * (float)( Screen.height / 100.0f ) );
+			img_rect = new Rect( 4 * ( Screen.width / 100.0f ), 11.5f * ( Screen.width / 100.0f ), 92 * ( Screen.width / 100.0f ), 80 * ( Screen.height / 100.0f ) );
 		}
 	}
 	

@@ -288,7 +288,7 @@ public class Select_Weapon_GUI : Scene2DBase {
 			select_ex_rect   		 = new Rect (Screen.width *   30 / 100f, 	 Screen.height * 75 / 100f,Screen.width *45 / 100f, Screen.height *  5 / 100f);
 			
 			// Font size follows screen width, e.g. 1920 wide gives 96.
-			select_style.fontSize                  = (int)(5 * Screen.width / 100); 
+			select_style.fontSize                  = 5 * Screen.width / 100; 
 		
 		} else {
 		
@@ -339,7 +339,7 @@ public class Select_Weapon_GUI : Scene2DBase {
 			
 			select_ex_rect   		 = new Rect (Screen.width * 29.5f / 100, 	 Screen.height * 72.5f / 100,Screen.width *45 / 100f, Screen.height *  5 / 100f);
 			
-			select_style.fontSize                  = (int)(5 * Screen.width / 100); 
+			select_style.fontSize                  = 5 * Screen.width / 100; 
 		
 		}
 

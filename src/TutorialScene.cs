@@ -37,15 +37,15 @@ public class TutorialScene : Scene2DBase {
 
 	//	位置とサイズの割り当て
 		start_icon_rect[0] = new Rect(5 * ( Screen.width / 100.0f ), 15 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 		// Buttons sit at 15, 35, 55 and 75 percent of the height, each 18 percent tall, leaving 2
 		// percent gaps; on a 1000 pixel tall screen the second starts at 350.
 		start_icon_rect[1] = new Rect(5 * ( Screen.width / 100.0f ), 35 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 		start_icon_rect[2] = new Rect(5 * ( Screen.width / 100.0f ), 55 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 		start_icon_rect[3] = new Rect(5 * ( Screen.width / 100.0f ), 75 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 
 		setFadeIn();	//	フェードイン効果
 
