@@ -36,7 +36,6 @@ public class ExplanTutorialScene : Scene2DBase {
 
         setFadeIn();
 		
-	    float width		= Screen.width;
 	    float hight		= Screen.height;
 	
 	    // Uses the 4:3 pictures for aspect ratios between 1.2 and 1.4, e.g. 1024/768 = 1.33; all

@@ -953,9 +953,7 @@ public class Score : MonoBehaviour {
         if (!end_game)
         {
 			// Whole seconds only. 40.9 s costs 40 * 100 = 4000.
-			int calcuPoint = (int)(Time.time - time);
-			
-			timeLimit[0]-=lessTimePoint*calcuPoint;
+			timeLimit[0]-=lessTimePoint*(int)(Time.time - time);
 			if(timeLimit[0]<0){
 				timeLimit[0]=0;
 			}

@@ -63,9 +63,7 @@ public class TutorialBase: MonoBehaviour {
 			setFadeTex ();
 		}
 
-		float w = Mathf.Clamp01 (Time.deltaTime);
-
-		alpha += w;
+		alpha += Mathf.Clamp01 (Time.deltaTime);
 
 		// GUI.color is not restored afterwards, so it carries over to later GUI drawing.
 		GUI.color = new Color (0,0,0,alpha);

@@ -20,9 +20,8 @@ public class Window_Ratio : MonoBehaviour {
 
     public static void init(){
 
-        float x, y;
+        float y;
 
-        x = Screen.width;
         y = Screen.height;
 
         // Ratios strictly between 1.2 and 1.4 count as 4:3 (1024x768 gives 1.333). Everything
