@@ -16,12 +16,12 @@ public class TitleScene: Scene2DBase {
 	private Texture2D tutorial_play_img;
 	private Texture2D tutorial_play_on_img;
 	private Rect top_button_rect;
-	private Rect _rec = new Rect();
+	private Rect chosen_rect = new Rect();
 	private Rect tutorial_rec;
 	private Rect play_rec;
 	
-	private Texture2D _img;	//遷移用
-	private bool _flag;
+	private Texture2D chosen_img;	//遷移用
+	private bool play_chosen;
 	
 	private bool first_select;					//フラグ
 	private UiAnimation ui_animation;
@@ -142,13 +142,13 @@ public class TitleScene: Scene2DBase {
                 game_data.saveOnePlay(0);
                 game_data.saveMemberCount(0);
 				seUse ();
-				_img = tutorial_play_img;
-				_rec = tutorial_rec;
+				chosen_img = tutorial_play_img;
+				chosen_rect = tutorial_rec;
 				ui_animation.setFlicker ();
 				changeDelegate (next_scene);
-				// _flag records which mode was chosen: false for tutorial, true for normal play.
+				// play_chosen records which mode was chosen: false for tutorial, true for normal play.
 				// changedGui reads it to decide which button stays drawn.
-				_flag = false;
+				play_chosen = false;
 				// change_flag stops both buttons from being handled again, so a second click
 				// cannot restart the transition.
 				change_flag = true;
@@ -160,13 +160,13 @@ public class TitleScene: Scene2DBase {
 			}
 			if (GUI.Button (play_rec, "", play_style)) {
                 seUse();
-				_img = one_play_img;
-				_rec = play_rec;
+				chosen_img = one_play_img;
+				chosen_rect = play_rec;
 				ui_animation.setFlicker ();
 				// next_scene is assigned only in the tutorial branch, so this passes whatever
 				// value the field holds at that point.
 				changeDelegate (next_scene);
-				_flag = true;
+				play_chosen = true;
 				change_flag = true;
 			}
 		}
@@ -178,8 +178,8 @@ public class TitleScene: Scene2DBase {
 	/// The fade starts once the flicker animation stops.
 	/// </summary>
 	public override void changedGui(){
-		ui_animation.drawFlicker (ref _img, ref _rec);
-		if (!_flag) {
+		ui_animation.drawFlicker (ref chosen_img, ref chosen_rect);
+		if (!play_chosen) {
 			GUI.Button(play_rec, "", play_style);
 		}else{
 			GUI.Button (tutorial_rec, "", tutorial_style);
