@@ -8,9 +8,9 @@ public class TutorialScene : Scene2DBase {
 
 	// ---------------------------------
 	// 変数宣言
-	private Texture2D				tex;
+	private Texture2D				chosen_tex;
 	private UiAnimation				ui_animation;
-	private int						img_counter;
+	private int						chosen_index;
 
 	/// <summary>
 	/// Index i of start_icon_img, start_icon_rect and next_scene_name describe the same lesson, so
@@ -21,7 +21,7 @@ public class TutorialScene : Scene2DBase {
 
 	public string[]		next_scene_name = new string[4];
 
-	private Rect rect = new Rect();
+	private Rect chosen_rect = new Rect();
 
 	// ---------------------------------
 	// 初期化
@@ -91,9 +91,9 @@ public class TutorialScene : Scene2DBase {
 			// instead of the static image.
 			if( GUI.Button(start_icon_rect[i], string.Empty, start_icon_img[i]) ) {
 				seUse();
-				img_counter = i;
-				rect = start_icon_rect[i];
-				tex = start_icon_img[i].normal.background;
+				chosen_index = i;
+				chosen_rect = start_icon_rect[i];
+				chosen_tex = start_icon_img[i].normal.background;
 				ui_animation.setFlicker();
 				changeDelegate(next_scene_name[i]);
 			}
@@ -109,13 +109,13 @@ public class TutorialScene : Scene2DBase {
 	/// </summary>
 	public override void changedGui(){
 		for(int i = 0; i < start_icon_img.Length; i++){
-			if( i != img_counter ){
+			if( i != chosen_index ){
 //		ボタンの描画
 				GUI.DrawTexture(start_icon_rect[i], start_icon_img[i].normal.background);
 			}
 		}
 
-		ui_animation.drawFlicker(ref tex, ref rect);
+		ui_animation.drawFlicker(ref chosen_tex, ref chosen_rect);
 
 		if( ! ui_animation.getAnimation_flag() ){
 			ui_animation.endFlicker();
