@@ -22,7 +22,7 @@ public class UiAnimation : MonoBehaviour {
     float slide_end_pos;
 
 
-    float slide_size;
+    float slide_pos;
 
     //---スライド状態---
     int slide_state;
@@ -45,7 +45,7 @@ public class UiAnimation : MonoBehaviour {
         animation_time = Time.time + animation_add_time;
         slide_start_pos = arg_start_pos;
         slide_end_pos = arg_end_pos;
-        slide_size = slide_start_pos;
+        slide_pos = slide_start_pos;
     }
 
     public void calculateSlide(){
@@ -58,7 +58,7 @@ public class UiAnimation : MonoBehaviour {
             }
             // At speed 15 and 60 fps, t is 0.25 per frame. Lerp clamps t, so below 15 fps it snaps
             // straight to the target.
-            slide_size = Mathf.Lerp(slide_size , slide_end_pos , animation_spd * Time.deltaTime);
+            slide_pos = Mathf.Lerp(slide_pos , slide_end_pos , animation_spd * Time.deltaTime);
         }else if(slide_state == 1){
             if (Time.time > animation_time)
             {
@@ -69,10 +69,10 @@ public class UiAnimation : MonoBehaviour {
             if(Time.time > animation_time){
                 animation_flag = false;
                 // Snaps exactly to the start when the return phase ends.
-                slide_size = slide_start_pos;
+                slide_pos = slide_start_pos;
                 animation_start = false;
             }
-            slide_size = Mathf.Lerp(slide_size , slide_start_pos , animation_spd * Time.deltaTime);
+            slide_pos = Mathf.Lerp(slide_pos , slide_start_pos , animation_spd * Time.deltaTime);
         }
 
     }
@@ -80,12 +80,12 @@ public class UiAnimation : MonoBehaviour {
     /// <summary>
     /// Untimed version: false eases toward the end, true toward the start.
     /// </summary>
-    public void calculateSlide(bool arg_flag){
+    public void calculateSlide(bool arg_to_start){
 
-        if(arg_flag == false){
-            slide_size = Mathf.Lerp(slide_size , slide_end_pos , animation_spd * Time.deltaTime);
+        if(arg_to_start == false){
+            slide_pos = Mathf.Lerp(slide_pos , slide_end_pos , animation_spd * Time.deltaTime);
         }else{
-            slide_size = Mathf.Lerp(slide_size , slide_start_pos , animation_spd * Time.deltaTime);
+            slide_pos = Mathf.Lerp(slide_pos , slide_start_pos , animation_spd * Time.deltaTime);
         }
 
     }
@@ -93,9 +93,9 @@ public class UiAnimation : MonoBehaviour {
     /// <summary>
     /// Jumps straight to the final position without easing.
     /// </summary>
-    public void finishSlide(bool arg_flag, ref Rect arg_rect){
+    public void finishSlide(bool arg_to_start, ref Rect arg_rect){
 
-        if (arg_flag == false)
+        if (arg_to_start == false)
         {
             arg_rect.x = slide_end_pos * Screen.width / 100;
         }
@@ -106,11 +106,11 @@ public class UiAnimation : MonoBehaviour {
 
     public void sideSlide(ref Rect arg_rect){
         // Percent to pixels: 50 on a 1920-wide screen gives x = 960.
-        arg_rect.x = slide_size * Screen.width / 100;
+        arg_rect.x = slide_pos * Screen.width / 100;
     }
 
     public void lengthSlide(ref Rect arg_rect){
-        arg_rect.y = slide_size * Screen.height / 100;
+        arg_rect.y = slide_pos * Screen.height / 100;
     }
 
     //点滅
@@ -141,7 +141,7 @@ public class UiAnimation : MonoBehaviour {
         slide_end_pos = 0;
         
         //---一つ一つのポジション---
-        slide_size = 0;
+        slide_pos = 0;
 
         //---設定---
         animation_start = true;
