@@ -801,39 +801,39 @@ public class Score : MonoBehaviour {
 			}	
 		}
 		
-		bool debugPrams = false;
-		int debugCnt;
-		int debugCnt2;
+		bool found = false;
+		int position;
+		int slot;
 		
-		for (debugCnt = 0; debugCnt < sortPoint.Length; debugCnt++) {
-			debugPrams = false;
-			for(debugCnt2 = 0; debugCnt2 < sortPoint.Length; debugCnt2++){
-				if(sortPoint[debugCnt]==point[debugCnt2]){
-					if(debugPrams){
-						debugCnt++;
-						rankNumber[debugCnt] = debugCnt2;
+		for (position = 0; position < sortPoint.Length; position++) {
+			found = false;
+			for(slot = 0; slot < sortPoint.Length; slot++){
+				if(sortPoint[position]==point[slot]){
+					if(found){
+						position++;
+						rankNumber[position] = slot;
 					}else{
-						debugPrams = true;
-						rankNumber[debugCnt] = debugCnt2;
+						found = true;
+						rankNumber[position] = slot;
 					}
 				}
 			}
 		}
 
 		bool[] sortFlags = new bool[4];
-		int debugCount = 0;
+		int tieCount = 0;
 
 		// Gives each slot one rank index. Equal scores share the index of their first sorted
 		// position. Example: 300,500,500,0 gives rank indices 0,0,2,3.
 		for(int j =0; j<sortPoint.Length;j++){
-			debugCount = 0;
+			tieCount = 0;
 			for(int jj = 0; jj<sortPoint.Length;jj++){
 				if(sortPoint[j]==point[jj]){
 
 					if(!sortFlags[jj]){
-					rankNumber2[j+debugCount] = j;
+					rankNumber2[j+tieCount] = j;
 					sortFlags[jj] = true;
-					debugCount++;
+					tieCount++;
 					}
 				}
 			}
