@@ -458,10 +458,10 @@ public class Score : MonoBehaviour {
 
 		// Reads the player's hp once, as soon as the main camera carrying Player_Status exists.
 		if(!getPoint){
-			GameObject godp = GameObject.FindWithTag ("MainCamera");
-			if(godp!=null){
-			Player_Status ps = godp.GetComponent<Player_Status> ();
-			hp_point = ps.hp;
+			GameObject cameraObject = GameObject.FindWithTag ("MainCamera");
+			if(cameraObject!=null){
+			Player_Status playerStatus = cameraObject.GetComponent<Player_Status> ();
+			hp_point = playerStatus.hp;
 			getPoint = true;
 			}
 		}
@@ -519,12 +519,12 @@ public class Score : MonoBehaviour {
 		
 		if(explanState>=5){
 
-			int dotMat = 0;
+			int grade = 0;
 				
 			// The S grade gets an enlarged rect and a random tint that changes every frame.
 			// GUI.color is reset afterwards so later widgets are not tinted.
 			if(point[0] > rankLimit[0]){
-				dotMat = 0;
+				grade = 0;
 
 				GUI.color = new Color(Random.Range(0.0f,1.0f)
 				                      ,Random.Range(0.0f,1.0f)
@@ -542,20 +542,20 @@ public class Score : MonoBehaviour {
 					                         ,20.0f*Screen.height/100.0f);
 				}
 			}else if(point[0] > rankLimit[1]){
-				dotMat = 1;
+				grade = 1;
 			}else if(point[0] > rankLimit[2]){
-				dotMat = 2;
+				grade = 2;
 			}else if(point[0] > rankLimit[3]){
-				dotMat = 3;
+				grade = 3;
 			}else{
-				dotMat = 4;
+				grade = 4;
 			}
 
-			GUI.DrawTexture(rankRect[0,0],one_rank_img[dotMat]);
+			GUI.DrawTexture(rankRect[0,0],one_rank_img[grade]);
 			GUI.color=new Color(1,1,1,1);
 
 			// Drawn every frame from step 5 on, so the share button stays clickable.
-			ScoreTweet(dotMat);
+			ScoreTweet(grade);
 
 		}
 
