@@ -492,17 +492,17 @@ public class Score : MonoBehaviour {
 		}
 		
 		if(explanState>=2){
-			int[] explanPamts = new int[2];
+			int[] breakDigits = new int[2];
 				
 			// Break count split into two digits; addBreakPoint caps it at 99. The tens digit is
 			// skipped when zero, and the ones digit is always drawn.
-			explanPamts[0] = breakPoint[0]/10;
-			explanPamts[1] = breakPoint[0]-explanPamts[0]*10;
+			breakDigits[0] = breakPoint[0]/10;
+			breakDigits[1] = breakPoint[0]-breakDigits[0]*10;
 			
-			if(explanPamts[0]!=0){
-				GUI.DrawTextureWithTexCoords (partsRect[0,0], point_img, new Rect (explanPamts[0] * 0.1f, 0, 0.1f, 1));
+			if(breakDigits[0]!=0){
+				GUI.DrawTextureWithTexCoords (partsRect[0,0], point_img, new Rect (breakDigits[0] * 0.1f, 0, 0.1f, 1));
 			}
-			GUI.DrawTextureWithTexCoords (partsRect[0,1], point_img, new Rect (explanPamts[1] * 0.1f, 0, 0.1f, 1));
+			GUI.DrawTextureWithTexCoords (partsRect[0,1], point_img, new Rect (breakDigits[1] * 0.1f, 0, 0.1f, 1));
 			GUI.DrawTextureWithTexCoords (partsRect[0,2], multiImg, new Rect (0, 0, 0.5f, 1));
 			GUI.DrawTextureWithTexCoords (partsRect[0,3], point_img, new Rect (0.5f, 0, 0.1f, 1));
 			GUI.DrawTextureWithTexCoords (partsRect[0,4], point_img, new Rect (0, 0, 0.1f, 1));
@@ -612,15 +612,15 @@ public class Score : MonoBehaviour {
 		
 		if(explanState>=2){
 			for(int i = 0; i<player_count; i++){
-				int[] explanPamts = new int[2];
+				int[] breakDigits = new int[2];
 				
-				explanPamts[0] = breakPoint[i]/10;
-				explanPamts[1] = breakPoint[i]-explanPamts[0]*10;
+				breakDigits[0] = breakPoint[i]/10;
+				breakDigits[1] = breakPoint[i]-breakDigits[0]*10;
 				
-				if(explanPamts[0]!=0){
-					GUI.DrawTextureWithTexCoords (partsRect[i,0], point_img, new Rect (explanPamts[0] * 0.1f, 0, 0.1f, 1));
+				if(breakDigits[0]!=0){
+					GUI.DrawTextureWithTexCoords (partsRect[i,0], point_img, new Rect (breakDigits[0] * 0.1f, 0, 0.1f, 1));
 				}
-				GUI.DrawTextureWithTexCoords (partsRect[i,1], point_img, new Rect (explanPamts[1] * 0.1f, 0, 0.1f, 1));
+				GUI.DrawTextureWithTexCoords (partsRect[i,1], point_img, new Rect (breakDigits[1] * 0.1f, 0, 0.1f, 1));
 				GUI.DrawTextureWithTexCoords (partsRect[i,2], multiImg, new Rect (0, 0, 0.5f, 1));
 				GUI.DrawTextureWithTexCoords (partsRect[i,3], point_img, new Rect (0.5f, 0, 0.1f, 1));
 				GUI.DrawTextureWithTexCoords (partsRect[i,4], point_img, new Rect (0, 0, 0.1f, 1));
@@ -745,31 +745,31 @@ public class Score : MonoBehaviour {
 		for (int i = 0; i < count; i++) {
 
 			
-			int[] drawPamts = new int[6];
+			int[] digits = new int[6];
 			
-			drawPamts[0] = point[i] / 100000;
-			drawPamts[1] = (point[i] - drawPamts [0] * 100000) / 10000;
-			drawPamts[2] = (point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000) / 1000;
-			drawPamts[3] = (point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000 - drawPamts[2] * 1000) / 100;
-			drawPamts[4] = (point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000 - drawPamts[2] * 1000 - drawPamts[3] * 100) / 10;
-			drawPamts[5] = point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000 - drawPamts[2] * 1000 
-            - drawPamts[3] * 100 - drawPamts[4] * 10;
+			digits[0] = point[i] / 100000;
+			digits[1] = (point[i] - digits [0] * 100000) / 10000;
+			digits[2] = (point[i] - digits [0] * 100000 - digits[1] * 10000) / 1000;
+			digits[3] = (point[i] - digits [0] * 100000 - digits[1] * 10000 - digits[2] * 1000) / 100;
+			digits[4] = (point[i] - digits [0] * 100000 - digits[1] * 10000 - digits[2] * 1000 - digits[3] * 100) / 10;
+			digits[5] = point[i] - digits [0] * 100000 - digits[1] * 10000 - digits[2] * 1000 
+            - digits[3] * 100 - digits[4] * 10;
 			
 			float drawSize;
-			bool drawPrams = false;
+			bool drawDigit = false;
 			
 			
-			for (int j =0; j<drawPamts.Length; j++) {
-				drawSize = drawPamts[j] * 0.1f;
+			for (int j =0; j<digits.Length; j++) {
+				drawSize = digits[j] * 0.1f;
 				
-				if(drawPamts[j]!=0){
-					drawPrams = true;
+				if(digits[j]!=0){
+					drawDigit = true;
 				}
 				
-				if(j == drawPamts.Length-1){
-					drawPrams = true;
+				if(j == digits.Length-1){
+					drawDigit = true;
 				}
-				if(drawPrams){
+				if(drawDigit){
 				GUI.DrawTextureWithTexCoords (argRect[i,j], point_img, new Rect (drawSize, 0, 0.1f, 1));
 				}
 			}
