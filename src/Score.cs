@@ -961,10 +961,10 @@ public class Score : MonoBehaviour {
 	}
 	
 	//ダメージから減点する処理
-	private void getDamage(float getDamage){
+	private void getDamage(float argDamage){
         if (!end_game)
         {
-			damageLimit[0]-=(int)getDamage;
+			damageLimit[0]-=(int)argDamage;
 			
 			if(damageLimit[0]<0){
 				damageLimit[0]=0;
