@@ -13,7 +13,7 @@ public class Client_Weapon_Select : NetWorkClientBase
 	int send_type;
 	int player_number;
 	int my_number;
-	bool enable = false;
+	bool pick_sent = false;
 	int[] weapon_number = new int[ 4 ];
 	
 	void Start()
@@ -37,7 +37,7 @@ public class Client_Weapon_Select : NetWorkClientBase
 	
 	public void sendPlayerNumber( int argNumber , int argType )
 	{
-		if( enable == false )
+		if( pick_sent == false )
 		{
 			// my_number keeps only the player slot in the tens digit, so a disable message carries
 			// weapon 0.
@@ -53,16 +53,16 @@ public class Client_Weapon_Select : NetWorkClientBase
 			
 			// Blocks a second pick until disableWeapon clears it, so the server count is raised
 			// once per pick.
-			enable = true;
+			pick_sent = true;
 		}
 	}
 	
 	public void disableWeapon()
 	{
-		if( enable == true )
+		if( pick_sent == true )
 		{
 			networkView.RPC( "sendDisableType" , RPCMode.Server , my_number );
-			enable = false;
+			pick_sent = false;
 		}
 	}
 	
