@@ -104,8 +104,8 @@ public class MenuUI:SceneManager
 		// the player count, and the one below saves the name and loads the tuning scene.
 		if(GUI.Button(new Rect(10f * Screen.width/100, 85f * Screen.height/100, 30f * Screen.width/100, 10f * Screen.height / 100), name_img))
 		{
-			Static_Data player_count = GameObject.FindWithTag("GameData").GetComponent<Static_Data>();
-			player_count.Player_Count = number;
+			Static_Data static_data = GameObject.FindWithTag("GameData").GetComponent<Static_Data>();
+			static_data.Player_Count = number;
 		}
 		
 		if(GUI.Button(new Rect(60f * Screen.width/100, 85f * Screen.height/100, 30f * Screen.width/100, 10f * Screen.height / 100), cout_img))
