@@ -54,7 +54,7 @@ public class HostScene:Scene2DBase
 	/// <summary>
 	/// 左クリックしたか
 	/// </summary>
-	private  bool fade_select;
+	private  bool host_selected;
 	/// <summary>
 	/// フリックする画像
 	/// </summary>
@@ -150,7 +150,7 @@ public class HostScene:Scene2DBase
 			seUse();
 			changeDelegate(next_scene);
 			
-			fade_select  = true;
+			host_selected  = true;
 			
 			// Keep the pressed button's texture so changedGui flickers the button that was
 			// actually chosen.
@@ -177,7 +177,7 @@ public class HostScene:Scene2DBase
 			changeDelegate(ip_scene_name);
 			Debug.Log("Buytton");
 			
-			fade_select = false;
+			host_selected = false;
 			fric_tex = guest_button_style.normal.background;
 			
 			animation_left.setFlicker();
@@ -193,7 +193,7 @@ public class HostScene:Scene2DBase
 	/// </summary>
 	public override void changedGui()
 	{
-		if(fade_select)
+		if(host_selected)
 		{
 			animation_left.drawFlicker(ref fric_tex, ref left_rect);
 			GUI.Button(right_rect,string.Empty,guest_button_style);
