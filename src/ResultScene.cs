@@ -11,7 +11,7 @@ public class ResultScene : Scene2DBase
 	private Texture2D back_img ;
 	private Texture2D pict_img ;
 	private Rect img_rect ;
-	private bool count_flag;
+	private bool pict_shown;
 	private float next_stage_time ;
 	private bool end_falg ;
 
@@ -53,16 +53,16 @@ public class ResultScene : Scene2DBase
 	public override void mainUpdate()
 	{
 		// Phase 1 shows back_img, and a click or timeout moves on to pict_img.
-		if (!count_flag) 
+		if (!pict_shown) 
 		{
 			if (Input.GetMouseButtonDown (0)) 
 			{
-				count_flag = true;
+				pict_shown = true;
 				next_stage_time = Time.time + next_stage_add_time;
 			}
 			else if (Time.time > next_stage_time) 
 			{
-				count_flag = true;
+				pict_shown = true;
 				next_stage_time = Time.time + next_stage_add_time;
 			}
 
@@ -90,7 +90,7 @@ public class ResultScene : Scene2DBase
 		// Draws the background itself instead of calling base.OnGUI, so the return key is never
 		// checked on this screen.
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), background_img);
-		if (!count_flag) 
+		if (!pict_shown) 
 		{
 			GUI.DrawTexture (img_rect, back_img);
 		}
