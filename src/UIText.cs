@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIText : MonoBehaviour {
 	public GUIText text;
 
-	private bool calu_Flag; 
+	private bool alpha_rising; 
 	private float alpha = 1;				//	透明度を0.0 ~ 1.0に制御する変数
 
 	private bool firstFlag;
@@ -33,7 +33,7 @@ public class UIText : MonoBehaviour {
 		}
 
 	//	加算減算の判定
-		if(! calu_Flag){
+		if(! alpha_rising){
 		//	countを減らす
 			alpha -= 1.0f * Time.deltaTime;
 		//	色を変える
@@ -42,7 +42,7 @@ public class UIText : MonoBehaviour {
 			// Clamping before flipping keeps alpha in 0.0 to 1.0 for the next frame's colour.
 			if( alpha < 0.0f ){
 				alpha = 0.0f;
-				calu_Flag =! calu_Flag;
+				alpha_rising =! alpha_rising;
 			}
 		}else{
 		//	countを増やす
@@ -52,7 +52,7 @@ public class UIText : MonoBehaviour {
             if (alpha > 1.0f)
             {
                 alpha = 1.0f;
-				calu_Flag =! calu_Flag;
+				alpha_rising =! alpha_rising;
 			}
 		}
 	}
@@ -66,7 +66,7 @@ public class UIText : MonoBehaviour {
 	}
 
 	private void init(){
-		calu_Flag = true;
+		alpha_rising = true;
 		alpha = 1;
 	}
 }
