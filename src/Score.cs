@@ -458,10 +458,10 @@ public class Score : MonoBehaviour {
 
 		// Reads the player's hp once, as soon as the main camera carrying Player_Status exists.
 		if(!getPoint){
-			GameObject godp = GameObject.FindWithTag ("MainCamera");
-			if(godp!=null){
-			Player_Status ps = godp.GetComponent<Player_Status> ();
-			hp_point = ps.hp;
+			GameObject cameraObject = GameObject.FindWithTag ("MainCamera");
+			if(cameraObject!=null){
+			Player_Status playerStatus = cameraObject.GetComponent<Player_Status> ();
+			hp_point = playerStatus.hp;
 			getPoint = true;
 			}
 		}
@@ -492,17 +492,17 @@ public class Score : MonoBehaviour {
 		}
 		
 		if(explanState>=2){
-			int[] explanPamts = new int[2];
+			int[] breakDigits = new int[2];
 				
 			// Break count split into two digits; addBreakPoint caps it at 99. The tens digit is
 			// skipped when zero, and the ones digit is always drawn.
-			explanPamts[0] = breakPoint[0]/10;
-			explanPamts[1] = breakPoint[0]-explanPamts[0]*10;
+			breakDigits[0] = breakPoint[0]/10;
+			breakDigits[1] = breakPoint[0]-breakDigits[0]*10;
 			
-			if(explanPamts[0]!=0){
-				GUI.DrawTextureWithTexCoords (partsRect[0,0], point_img, new Rect (explanPamts[0] * 0.1f, 0, 0.1f, 1));
+			if(breakDigits[0]!=0){
+				GUI.DrawTextureWithTexCoords (partsRect[0,0], point_img, new Rect (breakDigits[0] * 0.1f, 0, 0.1f, 1));
 			}
-			GUI.DrawTextureWithTexCoords (partsRect[0,1], point_img, new Rect (explanPamts[1] * 0.1f, 0, 0.1f, 1));
+			GUI.DrawTextureWithTexCoords (partsRect[0,1], point_img, new Rect (breakDigits[1] * 0.1f, 0, 0.1f, 1));
 			GUI.DrawTextureWithTexCoords (partsRect[0,2], multiImg, new Rect (0, 0, 0.5f, 1));
 			GUI.DrawTextureWithTexCoords (partsRect[0,3], point_img, new Rect (0.5f, 0, 0.1f, 1));
 			GUI.DrawTextureWithTexCoords (partsRect[0,4], point_img, new Rect (0, 0, 0.1f, 1));
@@ -519,12 +519,12 @@ public class Score : MonoBehaviour {
 		
 		if(explanState>=5){
 
-			int dotMat = 0;
+			int grade = 0;
 				
 			// The S grade gets an enlarged rect and a random tint that changes every frame.
 			// GUI.color is reset afterwards so later widgets are not tinted.
 			if(point[0] > rankLimit[0]){
-				dotMat = 0;
+				grade = 0;
 
 				GUI.color = new Color(Random.Range(0.0f,1.0f)
 				                      ,Random.Range(0.0f,1.0f)
@@ -542,20 +542,20 @@ public class Score : MonoBehaviour {
 					                         ,20.0f*Screen.height/100.0f);
 				}
 			}else if(point[0] > rankLimit[1]){
-				dotMat = 1;
+				grade = 1;
 			}else if(point[0] > rankLimit[2]){
-				dotMat = 2;
+				grade = 2;
 			}else if(point[0] > rankLimit[3]){
-				dotMat = 3;
+				grade = 3;
 			}else{
-				dotMat = 4;
+				grade = 4;
 			}
 
-			GUI.DrawTexture(rankRect[0,0],one_rank_img[dotMat]);
+			GUI.DrawTexture(rankRect[0,0],one_rank_img[grade]);
 			GUI.color=new Color(1,1,1,1);
 
 			// Drawn every frame from step 5 on, so the share button stays clickable.
-			ScoreTweet(dotMat);
+			ScoreTweet(grade);
 
 		}
 
@@ -612,15 +612,15 @@ public class Score : MonoBehaviour {
 		
 		if(explanState>=2){
 			for(int i = 0; i<player_count; i++){
-				int[] explanPamts = new int[2];
+				int[] breakDigits = new int[2];
 				
-				explanPamts[0] = breakPoint[i]/10;
-				explanPamts[1] = breakPoint[i]-explanPamts[0]*10;
+				breakDigits[0] = breakPoint[i]/10;
+				breakDigits[1] = breakPoint[i]-breakDigits[0]*10;
 				
-				if(explanPamts[0]!=0){
-					GUI.DrawTextureWithTexCoords (partsRect[i,0], point_img, new Rect (explanPamts[0] * 0.1f, 0, 0.1f, 1));
+				if(breakDigits[0]!=0){
+					GUI.DrawTextureWithTexCoords (partsRect[i,0], point_img, new Rect (breakDigits[0] * 0.1f, 0, 0.1f, 1));
 				}
-				GUI.DrawTextureWithTexCoords (partsRect[i,1], point_img, new Rect (explanPamts[1] * 0.1f, 0, 0.1f, 1));
+				GUI.DrawTextureWithTexCoords (partsRect[i,1], point_img, new Rect (breakDigits[1] * 0.1f, 0, 0.1f, 1));
 				GUI.DrawTextureWithTexCoords (partsRect[i,2], multiImg, new Rect (0, 0, 0.5f, 1));
 				GUI.DrawTextureWithTexCoords (partsRect[i,3], point_img, new Rect (0.5f, 0, 0.1f, 1));
 				GUI.DrawTextureWithTexCoords (partsRect[i,4], point_img, new Rect (0, 0, 0.1f, 1));
@@ -745,31 +745,31 @@ public class Score : MonoBehaviour {
 		for (int i = 0; i < count; i++) {
 
 			
-			int[] drawPamts = new int[6];
+			int[] digits = new int[6];
 			
-			drawPamts[0] = point[i] / 100000;
-			drawPamts[1] = (point[i] - drawPamts [0] * 100000) / 10000;
-			drawPamts[2] = (point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000) / 1000;
-			drawPamts[3] = (point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000 - drawPamts[2] * 1000) / 100;
-			drawPamts[4] = (point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000 - drawPamts[2] * 1000 - drawPamts[3] * 100) / 10;
-			drawPamts[5] = point[i] - drawPamts [0] * 100000 - drawPamts[1] * 10000 - drawPamts[2] * 1000 
-            - drawPamts[3] * 100 - drawPamts[4] * 10;
+			digits[0] = point[i] / 100000;
+			digits[1] = (point[i] - digits [0] * 100000) / 10000;
+			digits[2] = (point[i] - digits [0] * 100000 - digits[1] * 10000) / 1000;
+			digits[3] = (point[i] - digits [0] * 100000 - digits[1] * 10000 - digits[2] * 1000) / 100;
+			digits[4] = (point[i] - digits [0] * 100000 - digits[1] * 10000 - digits[2] * 1000 - digits[3] * 100) / 10;
+			digits[5] = point[i] - digits [0] * 100000 - digits[1] * 10000 - digits[2] * 1000 
+            - digits[3] * 100 - digits[4] * 10;
 			
 			float drawSize;
-			bool drawPrams = false;
+			bool drawDigit = false;
 			
 			
-			for (int j =0; j<drawPamts.Length; j++) {
-				drawSize = drawPamts[j] * 0.1f;
+			for (int j =0; j<digits.Length; j++) {
+				drawSize = digits[j] * 0.1f;
 				
-				if(drawPamts[j]!=0){
-					drawPrams = true;
+				if(digits[j]!=0){
+					drawDigit = true;
 				}
 				
-				if(j == drawPamts.Length-1){
-					drawPrams = true;
+				if(j == digits.Length-1){
+					drawDigit = true;
 				}
-				if(drawPrams){
+				if(drawDigit){
 				GUI.DrawTextureWithTexCoords (argRect[i,j], point_img, new Rect (drawSize, 0, 0.1f, 1));
 				}
 			}
@@ -801,39 +801,39 @@ public class Score : MonoBehaviour {
 			}	
 		}
 		
-		bool debugPrams = false;
-		int debugCnt;
-		int debugCnt2;
+		bool found = false;
+		int position;
+		int slot;
 		
-		for (debugCnt = 0; debugCnt < sortPoint.Length; debugCnt++) {
-			debugPrams = false;
-			for(debugCnt2 = 0; debugCnt2 < sortPoint.Length; debugCnt2++){
-				if(sortPoint[debugCnt]==point[debugCnt2]){
-					if(debugPrams){
-						debugCnt++;
-						rankNumber[debugCnt] = debugCnt2;
+		for (position = 0; position < sortPoint.Length; position++) {
+			found = false;
+			for(slot = 0; slot < sortPoint.Length; slot++){
+				if(sortPoint[position]==point[slot]){
+					if(found){
+						position++;
+						rankNumber[position] = slot;
 					}else{
-						debugPrams = true;
-						rankNumber[debugCnt] = debugCnt2;
+						found = true;
+						rankNumber[position] = slot;
 					}
 				}
 			}
 		}
 
 		bool[] sortFlags = new bool[4];
-		int debugCount = 0;
+		int tieCount = 0;
 
 		// Gives each slot one rank index. Equal scores share the index of their first sorted
 		// position. Example: 300,500,500,0 gives rank indices 0,0,2,3.
 		for(int j =0; j<sortPoint.Length;j++){
-			debugCount = 0;
+			tieCount = 0;
 			for(int jj = 0; jj<sortPoint.Length;jj++){
 				if(sortPoint[j]==point[jj]){
 
 					if(!sortFlags[jj]){
-					rankNumber2[j+debugCount] = j;
+					rankNumber2[j+tieCount] = j;
 					sortFlags[jj] = true;
-					debugCount++;
+					tieCount++;
 					}
 				}
 			}
@@ -953,9 +953,7 @@ public class Score : MonoBehaviour {
         if (!end_game)
         {
 			// Whole seconds only. 40.9 s costs 40 * 100 = 4000.
-			int calcuPoint = (int)(Time.time - time);
-			
-			timeLimit[0]-=lessTimePoint*calcuPoint;
+			timeLimit[0]-=lessTimePoint*(int)(Time.time - time);
 			if(timeLimit[0]<0){
 				timeLimit[0]=0;
 			}
@@ -963,10 +961,10 @@ public class Score : MonoBehaviour {
 	}
 	
 	//ダメージから減点する処理
-	private void getDamage(float getDamage){
+	private void getDamage(float argDamage){
         if (!end_game)
         {
-			damageLimit[0]-=(int)getDamage;
+			damageLimit[0]-=(int)argDamage;
 			
 			if(damageLimit[0]<0){
 				damageLimit[0]=0;

@@ -8,9 +8,9 @@ public class TutorialScene : Scene2DBase {
 
 	// ---------------------------------
 	// 変数宣言
-	private Texture2D				tex;
+	private Texture2D				chosen_tex;
 	private UiAnimation				ui_animation;
-	private int						img_counter;
+	private int						chosen_index;
 
 	/// <summary>
 	/// Index i of start_icon_img, start_icon_rect and next_scene_name describe the same lesson, so
@@ -21,7 +21,7 @@ public class TutorialScene : Scene2DBase {
 
 	public string[]		next_scene_name = new string[4];
 
-	private Rect rect = new Rect();
+	private Rect chosen_rect = new Rect();
 
 	// ---------------------------------
 	// 初期化
@@ -37,15 +37,15 @@ public class TutorialScene : Scene2DBase {
 
 	//	位置とサイズの割り当て
 		start_icon_rect[0] = new Rect(5 * ( Screen.width / 100.0f ), 15 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 		// Buttons sit at 15, 35, 55 and 75 percent of the height, each 18 percent tall, leaving 2
 		// percent gaps; on a 1000 pixel tall screen the second starts at 350.
 		start_icon_rect[1] = new Rect(5 * ( Screen.width / 100.0f ), 35 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 		start_icon_rect[2] = new Rect(5 * ( Screen.width / 100.0f ), 55 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 		start_icon_rect[3] = new Rect(5 * ( Screen.width / 100.0f ), 75 * ( Screen.height / 100.0f ),
-												(float) ( Screen.width * 90 / 100.0f  ),(float) ( Screen.height * 18 / 100.0f ));
+												( Screen.width * 90 / 100.0f  ),( Screen.height * 18 / 100.0f ));
 
 		setFadeIn();	//	フェードイン効果
 
@@ -91,9 +91,9 @@ public class TutorialScene : Scene2DBase {
 			// instead of the static image.
 			if( GUI.Button(start_icon_rect[i], string.Empty, start_icon_img[i]) ) {
 				seUse();
-				img_counter = i;
-				rect = start_icon_rect[i];
-				tex = start_icon_img[i].normal.background;
+				chosen_index = i;
+				chosen_rect = start_icon_rect[i];
+				chosen_tex = start_icon_img[i].normal.background;
 				ui_animation.setFlicker();
 				changeDelegate(next_scene_name[i]);
 			}
@@ -109,13 +109,13 @@ public class TutorialScene : Scene2DBase {
 	/// </summary>
 	public override void changedGui(){
 		for(int i = 0; i < start_icon_img.Length; i++){
-			if( i != img_counter ){
+			if( i != chosen_index ){
 //		ボタンの描画
 				GUI.DrawTexture(start_icon_rect[i], start_icon_img[i].normal.background);
 			}
 		}
 
-		ui_animation.drawFlicker(ref tex, ref rect);
+		ui_animation.drawFlicker(ref chosen_tex, ref chosen_rect);
 
 		if( ! ui_animation.getAnimation_flag() ){
 			ui_animation.endFlicker();
