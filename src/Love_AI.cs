@@ -55,7 +55,7 @@ public class Love_AI : AI_Base
     /// <summary>
     /// This is used as an angle in degrees by AngleToTarget, not as a movement speed.
     /// </summary>
-    const float speed = 60.0f;
+    const float min_target_angle = 60.0f;
     public float search_time = 10.0f;
 
     public float punch_dis = 20.0f;
@@ -492,7 +492,7 @@ public class Love_AI : AI_Base
         // The vector points from the target to the boss, so the angle is 180 when the boss faces
         // the target directly. Requiring 60 or more means facing within 120 degrees.
         float angle = Vector3.Angle((gameObject.transform.position - targets.transform.position), gameObject.transform.forward);
-        if (angle >= speed)
+        if (angle >= min_target_angle)
         {
             return true;
         }
