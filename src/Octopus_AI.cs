@@ -6,13 +6,13 @@ public class Octopus_AI : AI_Base {
 	public float Conditions_Dis = 5;
 	private float player_dis;
 
-	OctopusAnimation Animator;
+	OctopusAnimation octopus_animation;
 
 	// Use this for initialization
 	void Start () {
 		// Unlike Squid_AI this does not call init, so enemy_status is only set if assigned in the
 		// inspector.
-		Animator = gameObject.GetComponent<OctopusAnimation> ();
+		octopus_animation = gameObject.GetComponent<OctopusAnimation> ();
 	}
 	
 	// Update is called once per frame
@@ -26,11 +26,11 @@ public class Octopus_AI : AI_Base {
 		// If targets was null, player_dis keeps its previous value, and Escape or PlayerGaze would
 		// then throw.
 		if (player_dis < Conditions_Dis) {
-			Animator.WalkTrriger(true);
+			octopus_animation.WalkTrriger(true);
 			Escape();
 		} else {
 			PlayerGaze();
-			Animator.WalkTrriger(false);
+			octopus_animation.WalkTrriger(false);
 		}
 	}
 
