@@ -49,7 +49,7 @@ public class Nimda_AI_new : AI_Base {
 
 	private int CONECT_TYPE = -1;
 
-	private bool Move_ID = true;
+	private bool move_to_target = true;
 	private bool RushMove_Flug;
 	private bool Reflect_Effect_Flug;
 
@@ -131,10 +131,10 @@ public class Nimda_AI_new : AI_Base {
 			Standard ();
 		}else if(st.IsName("Base Layer.MOVE")){
 			gameObject.transform.Translate(new Vector3(0,0,SPEED*0.4f) * Time.deltaTime);
-			// Move_ID false is the circling walk from search mode 3, heading away until farther
-			// than 70. Move_ID true walks toward the target, turning every frame, until nearer
+			// move_to_target false is the circling walk from search mode 3, heading away until farther
+			// than 70. move_to_target true walks toward the target, turning every frame, until nearer
 			// than 55. Setting Move_Flug lets the animator leave MOVE.
-			if(! Move_ID){
+			if(! move_to_target){
 				if(target_dis > 70){
 					NimdaAnimator.SetBool("Move_Flug",true);
 					networkView.RPC ("SendMoveFlug", RPCMode.Others, true);
@@ -219,7 +219,7 @@ public class Nimda_AI_new : AI_Base {
 
 		//モーション　ニンダ　ムーブ　進行
 		if (target_dis > SPEED) {
-			Move_ID = true;
+			move_to_target = true;
 			NimdaAnimator.SetInteger ("Motion_ID", (int)Motion_Type.MOVE);
 			networkView.RPC ("SendMotionControlID", RPCMode.Others, (int)Motion_Type.MOVE);
 			return;
@@ -248,16 +248,16 @@ public class Nimda_AI_new : AI_Base {
 
 			//生成個数
 			for (int i = 0; i < 4; i++) {
-				GameObject temporary = null;
+				GameObject spawned_tolnade = null;
 
 				// Four tornadoes fan out at yaw 89, 178, 267 and 356 degrees.
 				AngleTotolnade += 89.0f;
 
 				if (Tolnade_Object != null) {
-					temporary = Instantiate (Tolnade_Object, gameObject.transform.position, Tolnade_Object.transform.rotation)as GameObject;
+					spawned_tolnade = Instantiate (Tolnade_Object, gameObject.transform.position, Tolnade_Object.transform.rotation)as GameObject;
 				}
 
-				temporary.transform.eulerAngles = new Vector3 (0, AngleTotolnade, 0);
+				spawned_tolnade.transform.eulerAngles = new Vector3 (0, AngleTotolnade, 0);
 			}
 		} else {
 
@@ -645,7 +645,7 @@ public class Nimda_AI_new : AI_Base {
 			case 3:
 
 				TurnAngle ();
-				Move_ID = false;
+				move_to_target = false;
 				NimdaAnimator.SetInteger ("Motion_ID", (int)Motion_Type.MOVE);
 				networkView.RPC ("SendMotionControlID", RPCMode.Others, (int)Motion_Type.MOVE);
 				// Resends the unchanged target number so clients keep the same target during the
@@ -666,9 +666,9 @@ public class Nimda_AI_new : AI_Base {
 		if (Target_E_Number != Last_Target_Number) {
 			for (int i = 0; i < player.Length; i++) {
 
-				Player my = player [i].GetComponent<Player> ();
+				Player player_script = player [i].GetComponent<Player> ();
 
-				if (Target_E_Number == my.entry_nubmer) {
+				if (Target_E_Number == player_script.entry_nubmer) {
 					targets = player [i];
 					break;
 				}
