@@ -775,7 +775,7 @@ public class Panda_AI : AI_Base
 	/// </summary>
 	void standardSelect ()
 	{
-		float target_dis = move_dis;
+		float front_dis = move_dis;
 		float back_dis = 50f;
 
 		targets = null;
@@ -785,8 +785,8 @@ public class Panda_AI : AI_Base
 			for(int i = 0;i<player.Length;i++){
 				angle = Vector3.Angle (gameObject.transform.position - player [i].transform.position, gameObject.transform.forward);
 				if (angle >= 90f) {
-					if (target_dis > Vector3.Distance (gameObject.transform.position, player [i].transform.position)) {
-						target_dis = Vector3.Distance (gameObject.transform.position, player [i].transform.position);			
+					if (front_dis > Vector3.Distance (gameObject.transform.position, player [i].transform.position)) {
+						front_dis = Vector3.Distance (gameObject.transform.position, player [i].transform.position);			
 						targets = player [i];
 					}
 				} else {
