@@ -558,8 +558,7 @@ public class Panda_AI : AI_Base
 
 	void desableTail ()
 	{
-		GameObject[] tail = tailePoint;
-		foreach (GameObject go in tail) { 
+		foreach (GameObject go in tailePoint) { 
 			go.SendMessage ("AttackFlag", false);               
 		}
 	}
@@ -712,8 +711,7 @@ public class Panda_AI : AI_Base
             else if ((tail_enable_flag && knife_min_dis < target_dis && target_dis < knife_max_dis))
             {
                 state = Move_Type.KNIFE;
-                GameObject[] tail = tailePoint;
-                foreach (GameObject go in tail)
+                foreach (GameObject go in tailePoint)
                 {
                     go.SendMessage("AttackFlag", true);
                 }
