@@ -429,8 +429,8 @@ public class Panda_AI_new : AI_Base {
                  if(targets == null && back_target != null)
                  {
                     Debug.Log("talie");
-                     Player player_number = back_target.GetComponent<Player>();
-                     Target_E_Number = player_number.entry_nubmer;  
+                     Player target_player = back_target.GetComponent<Player>();
+                     Target_E_Number = target_player.entry_nubmer;  
                      float dis = Vector3.Distance(this.gameObject.transform.position,back_target.transform.position);
                      after_state = Move_Type.TAIL;
                      targets = back_target;
@@ -439,8 +439,8 @@ public class Panda_AI_new : AI_Base {
                  }else
                  {
                           Debug.Log("other");
-                     Player player_number = targets.GetComponent<Player>();
-                     Target_E_Number = player_number.entry_nubmer;
+                     Player target_player = targets.GetComponent<Player>();
+                     Target_E_Number = target_player.entry_nubmer;
                      
                                               float dis = Vector3.Distance(this.gameObject.transform.position,targets.transform.position);
                  // With the default values, 30 counts as neither under tear_dis nor strictly
