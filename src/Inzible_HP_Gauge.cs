@@ -49,7 +49,7 @@ public class Inzible_HP_Gauge : MonoBehaviour
 			}
 			// The ratio picks the texture row: above 0.7 uses row 0.75, above 0.4 uses 0.5,
 			// otherwise 0.25. For example, 30 of 100 hp gives 0.3, which uses row 0.25.
-			float ratio=(float)hitPoint/(float)hitPointMax;
+			float ratio=hitPoint/hitPointMax;
 			if(ratio>0.7f)
 			{
 				hpTexCoordsID=0.75f;
