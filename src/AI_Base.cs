@@ -47,13 +47,13 @@ public class AI_Base : MonoBehaviour {
 		// The return value is the job_type of the last player looked at, not whether any shooter
 		// was found; with no players it is true.
 		bool blade_team = true;
-		float furthest_enemy = 0;
+		float furthest_distance = 0;
 		foreach( GameObject temp in player ){
 			blade_team = temp.GetComponent<Player>().job_type;
 			if (!blade_team) {
 				// Picks the furthest non-blade player; targets is left unchanged if none qualify.
-				if( furthest_enemy < Vector3.Distance( gameObject.transform.position, temp.transform.position ) ){
-					furthest_enemy = Vector3.Distance( gameObject.transform.position, temp.transform.position );
+				if( furthest_distance < Vector3.Distance( gameObject.transform.position, temp.transform.position ) ){
+					furthest_distance = Vector3.Distance( gameObject.transform.position, temp.transform.position );
 					targets = temp;
 				}
 			}
@@ -67,13 +67,13 @@ public class AI_Base : MonoBehaviour {
 		// Only players within 20 units whose hp ratio is below less_hp_point count; of those, the
 		// nearest becomes the target.
 		float most_friends_hp = 1000;
-		float most_friends_distance = 20;
+		float nearest_distance = 20;
 		foreach( GameObject temp in player ){
 			// If hp and max_hp are integer fields, this is integer division and the ratio is 0
 			// until hp reaches max_hp.
 			if( temp.GetComponent<Player_Status>().hp / temp.GetComponent<Player_Status>().max_hp < less_hp_point ){ 
-				if( most_friends_distance > Vector3.Distance( gameObject.transform.position, temp.transform.position ) ){
-					most_friends_distance = Vector3.Distance( gameObject.transform.position, temp.transform.position );
+				if( nearest_distance > Vector3.Distance( gameObject.transform.position, temp.transform.position ) ){
+					nearest_distance = Vector3.Distance( gameObject.transform.position, temp.transform.position );
 					targets = temp;
 				}
 			}
