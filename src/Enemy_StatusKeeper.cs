@@ -266,8 +266,8 @@ public class Enemy_StatusKeeper : MonoBehaviour {
     private void hp_draw()
     {
         //割合にすると敵による
-        float hpp = hp / max_hp;
- 		if(hpp < 0.25f)
+        float hp_ratio = hp / max_hp;
+ 		if(hp_ratio < 0.25f)
         {
             // Each band raises the count to its own number, so a large hit that skips a band shows
             // the lower band's bar.
@@ -277,7 +277,7 @@ public class Enemy_StatusKeeper : MonoBehaviour {
                 hp_draw_flag = true;
                 ui_animation.setSlideAnimation(-80f,0f);
             }
-        }else if(hpp < 0.5f)
+        }else if(hp_ratio < 0.5f)
         {
             if(hp_count < 2)
             {
@@ -285,7 +285,7 @@ public class Enemy_StatusKeeper : MonoBehaviour {
                 hp_draw_flag = true;
                 ui_animation.setSlideAnimation(-80f,0f);
             }
-        }else if(hpp < 0.75f)
+        }else if(hp_ratio < 0.75f)
 		{
 			if(hp_count < 1)
             {
