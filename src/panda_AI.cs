@@ -813,8 +813,8 @@ public class Panda_AI : AI_Base
 			standardSelect ();
 		} else if (feel_state == 1) {
 			if (!look_change) {
-				int flag = Random.Range (0, 2);
-				if (flag == 0) {
+				int counter_pick = Random.Range (0, 2);
+				if (counter_pick == 0) {
 					gunner_count++;
 				} else {
 					look_count++;
@@ -843,8 +843,8 @@ public class Panda_AI : AI_Base
 			}
 		} else {
 			if (!look_change) {
-				int flag = Random.Range (0, 2);
-				if (flag == 0) {
+				int counter_pick = Random.Range (0, 2);
+				if (counter_pick == 0) {
 					gunner_count++;
 				} else {
 					look_count++;
