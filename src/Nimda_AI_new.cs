@@ -369,13 +369,13 @@ public class Nimda_AI_new : AI_Base {
 
 		// Random.Range(0, 3) yields 0, 1 or 2, so a shock wave follows two of every three
 		// recoveries.
-		int number = Random.Range (0, 3);
+		int shock_roll = Random.Range (0, 3);
 
 		Debug.Log ("EndFalter");
 
 		Frinch_Flug = false;
 
-		if (number != 1) {
+		if (shock_roll != 1) {
 			NimdaAnimator.SetBool ("ToShock_Flug", true);
 			networkView.RPC ("SendToShockFlug", RPCMode.Others, true);
 
