@@ -558,8 +558,7 @@ public class Panda_AI : AI_Base
 
 	void desableTail ()
 	{
-		GameObject[] tail = tailePoint;
-		foreach (GameObject go in tail) { 
+		foreach (GameObject go in tailePoint) { 
 			go.SendMessage ("AttackFlag", false);               
 		}
 	}
@@ -712,8 +711,7 @@ public class Panda_AI : AI_Base
             else if ((tail_enable_flag && knife_min_dis < target_dis && target_dis < knife_max_dis))
             {
                 state = Move_Type.KNIFE;
-                GameObject[] tail = tailePoint;
-                foreach (GameObject go in tail)
+                foreach (GameObject go in tailePoint)
                 {
                     go.SendMessage("AttackFlag", true);
                 }
@@ -775,7 +773,7 @@ public class Panda_AI : AI_Base
 	/// </summary>
 	void standardSelect ()
 	{
-		float target_dis = move_dis;
+		float front_dis = move_dis;
 		float back_dis = 50f;
 
 		targets = null;
@@ -785,8 +783,8 @@ public class Panda_AI : AI_Base
 			for(int i = 0;i<player.Length;i++){
 				angle = Vector3.Angle (gameObject.transform.position - player [i].transform.position, gameObject.transform.forward);
 				if (angle >= 90f) {
-					if (target_dis > Vector3.Distance (gameObject.transform.position, player [i].transform.position)) {
-						target_dis = Vector3.Distance (gameObject.transform.position, player [i].transform.position);			
+					if (front_dis > Vector3.Distance (gameObject.transform.position, player [i].transform.position)) {
+						front_dis = Vector3.Distance (gameObject.transform.position, player [i].transform.position);			
 						targets = player [i];
 					}
 				} else {
@@ -815,8 +813,8 @@ public class Panda_AI : AI_Base
 			standardSelect ();
 		} else if (feel_state == 1) {
 			if (!look_change) {
-				int flag = Random.Range (0, 2);
-				if (flag == 0) {
+				int counter_pick = Random.Range (0, 2);
+				if (counter_pick == 0) {
 					gunner_count++;
 				} else {
 					look_count++;
@@ -845,8 +843,8 @@ public class Panda_AI : AI_Base
 			}
 		} else {
 			if (!look_change) {
-				int flag = Random.Range (0, 2);
-				if (flag == 0) {
+				int counter_pick = Random.Range (0, 2);
+				if (counter_pick == 0) {
 					gunner_count++;
 				} else {
 					look_count++;
