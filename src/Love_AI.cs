@@ -53,7 +53,7 @@ public class Love_AI : AI_Base
     public float telepotation_add_time = 7.0f;
     public float telepotation_cool_time = 7.0f;
     /// <summary>
-    /// This is used as an angle in degrees by AngleToTarget, not as a movement speed.
+    /// The least angle, in degrees, that AngleToTarget takes as facing the target.
     /// </summary>
     const float min_target_angle = 60.0f;
     public float search_time = 10.0f;
